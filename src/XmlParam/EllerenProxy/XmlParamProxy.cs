@@ -1,0 +1,328 @@
+using System;
+using System.Net;
+using System.Text;
+using System.Collections;
+
+using NorreRa.ComConst;
+using NorreRa.NtComDll;
+using NorreRa.EllerenExcept;
+using NorreRa.Network.WinNetworkCtrl;
+
+namespace NorreRa.XmlParam.EllerenProxy
+{
+	/// <summary>
+	/// proxy.resource から取得される情報を保持するクラス。
+	/// </summary>
+	public class XmlParamProxy : AbXmlParam
+	{
+		/// <summary>
+		/// Used as a prefix for the method name recorded in logs.
+		/// </summary>
+		private string methodName;
+
+		// proxy.resource格納キー
+		private static string check;
+		private static string use;			// 使用
+		private static string address;		// アドレス
+		private static string port;			// ポート番号
+		private static string account;		// アカウント
+		private static string user;			// アカウント設定時のユーザ
+		private static string password;		// アカウント設定時のパスワード
+
+		//--- 以下、define系定数格納 ---
+		static XmlParamProxy()
+		{
+			// The keys are shared by all instances and are set once before the first instance is
+			// made.
+			check		= (string)a.sq();
+			use			= (string)a.sr();
+			address		= (string)a.ss();
+			port		= (string)a.st();
+			account		= (string)a.su();
+			user		= (string)a.sv();
+			password	= (string)a.sw();
+		}
+
+		/// <summary>
+		/// コンストラクタ
+		/// </summary>
+		public XmlParamProxy()
+		{
+			// Runs before SetDefaultParams, which relies on m already existing.
+			methodName = (string)a.ε();
+
+			//--- プロパティ値を先に初期化 ---
+			n = (string)a.fm();
+			// The dictionary must exist before SetDefaultParams adds the default entries.
+			k = check;
+			m = new System.Collections.Hashtable();
+			// Each key is added once; calling SetDefaultParams a second time would throw on the
+			// duplicates.
+			m.Clear();
+
+			//--- プロパティ値が決まっているパラメータをセット ---
+			this.SetDefaultParams();
+		}
+
+		/// <summary>
+		/// プロパティ値のセットアップ
+		/// </summary>
+		/// <param name="regkey">レジストリキー</param>
+		/// <returns>true:成功, false:失敗</returns>
+		public bool Init(string regkey)
+		{
+			bool rtnStatus = false;
+			string strErrMsg;
+			EllerenException ex = new EllerenException(
+				methodName + (string)a.hv());
+
+			try {
+				// Entry and exit logs are paired through finally, so the exit log is written even
+				// on failure.
+				ex.NtLogOut(1, (string)a.hw());
+
+				StringBuilder rtnbuf 
+					= new StringBuilder(AbComConst.REG_MAX_KEY_SIZE);
+
+				// Reads the install folder from HKLM; the buffer limits the value to the registry
+				// maximum size.
+				if (NtComDllCtrl.GetSzEntry(AbComConst.REG_LOCAL_MACHINE, 
+					regkey, AbComConst.REG_KEY_INSTALLDIR, rtnbuf) 
+					!= AbComConst.NT_SUCCESS) {
+
+					strErrMsg = (string)a.kq() 
+						+ AbComConst.REG_KEY_INSTALLDIR 
+						+ (string)a.ta() + regkey + (string)a.kr();
+					ex.SetParameter(
+						NorreRa.EllerenExcept.EllerenException.OUT_MODE_ERROUT,
+						strErrMsg);
+					// Thrown in error-output mode, so the catch below logs the error and shows no
+					// dialog.
+					throw ex;
+				}
+
+				// The proxy file path is only set here; after a failure it keeps its previous
+				// value.
+				l = rtnbuf + (string)a.rk() + AbComConst.PARAM_PROXY_FILE;
+				rtnStatus = true;
+			}
+			catch (EllerenException me) {
+				// Any other exception is shown as an error dialog instead.
+				me.NtOutwithMode();
+			}
+			catch (Exception e) {
+				ex.SetParameter(e.Message);
+				ex.NtErrOutWithDialog();
+			}
+			finally {
+				ex.NtLogOut(1, (string)a.gf());
+			}
+
+			return rtnStatus;
+		}
+
+		/// <summary>
+		/// Proxyパラメータ情報を返す。
+		/// </summary>
+		/// <returns>WebProxyクラス([Use]が設定されていない場合にはnull)</returns>
+		public WebProxy GetProxyInfo()
+		{
+			WebProxy proxy = null;
+			string ipadress;
+			int portnumber;
+			EllerenException ex = new EllerenException(
+				methodName + (string)a.sx());
+            WinNetworkCtrl nwCtrl = null;
+			string addr;
+
+			try {
+				ex.NtLogOut(1, (string)a.hw());
+
+				// Proxy off is handled as an error exit, and the method returns null.
+				if(propUse == false) {
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, 
+						(string)a.sy());
+					throw ex;
+				}
+
+                nwCtrl = new WinNetworkCtrl();
+                // The address is resolved to an IP before the WebProxy is built; null means it
+                // could not be resolved.
+                addr = nwCtrl.GetIpAdress(propAddress);
+                if (addr == null)
+                {
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, 
+						(string)a.sz());
+					throw ex;
+
+                }
+                ipadress = addr;
+
+				// A port value that is not numeric throws here and ends in the error dialog.
+				portnumber = propPortNumber;
+
+				proxy = new WebProxy(ipadress, portnumber);
+
+				// Credentials are attached only when account use is on; otherwise the proxy has
+				// none.
+				if (propAccount == true) {
+					NetworkCredential cred 
+						= new NetworkCredential(propUser, propPassword);
+					proxy.Credentials = cred;
+				}
+			}
+			catch (EllerenException me) {
+				me.NtOutwithMode();
+			}
+			catch (Exception e) {
+				ex.SetParameter(e.Message);
+				ex.NtErrOutWithDialog();
+			}
+			finally {
+				ex.NtLogOut(1, (string)a.gf());
+			}
+
+			return proxy;
+		}
+
+		/// <summary>
+		/// プロパティ値が決まっているパラメータをセットする。
+		/// </summary>
+		private void SetDefaultParams() {
+
+			//--- 初期値をハッシュテーブルに格納 ---
+			string choice	= n;
+			// The use and account flags both start with the same initial value.
+			string on		= (string)a.ia();
+			string blank	= "";
+			string p		= (string)a.tb();
+			string accountOn	= (string)a.ia();
+			string log		= "";
+			string l		= "";
+			m.Add(AbXmlParam.h,	choice);
+			m.Add(use,			on);
+			m.Add(address,		blank);
+			m.Add(port,			p);
+			m.Add(account,		accountOn);
+			m.Add(user,			log);
+			m.Add(password,		l);
+		}
+
+
+		/// <summary>
+		/// プロパティ[proxyを使う/使わない]
+		///  を取得・設定する。
+		/// </summary>
+		public bool propUse
+		{
+			get	{
+				string proxyOnOff = null;
+
+				//--- [proxy]タグの[use]属性値の取得 ---
+				proxyOnOff = (string)m[use];
+
+				// A missing key gives null and throws here; the defaults set in the constructor
+				// keep the key present.
+				return (proxyOnOff.Equals(AbXmlParam.i));
+			}
+			set {
+				string onOff = null;
+				if (value == true) {
+					onOff = AbXmlParam.i;
+				}
+				else {
+					onOff = AbXmlParam.j;
+				}
+				m[use] = onOff;
+			}
+		}
+
+		/// <summary>
+		/// プロパティ[アドレス]
+		///  を取得・設定する。
+		/// </summary>
+		public string propAddress
+		{
+			get	{
+				return (string)m[address];
+			}
+			set {
+				m[address] = value;
+			}
+		}
+
+		/// <summary>
+        /// プロパティ[ポート]
+		///  を取得・設定する。
+		/// </summary>
+		public int propPortNumber
+		{
+			get	{
+				// Stored as a string when read from defaults, but as a boxed int when set here;
+				// Convert handles both.
+				return Convert.ToInt32(m[port]);
+			}
+			set {
+				m[port] = value;
+			}
+		}
+
+		/// <summary>
+		/// プロパティ[アカウントを使う/使わない]
+		///  を取得・設定する。
+		/// </summary>
+		public bool propAccount
+		{
+			get	{
+				string plusMinus = null;
+
+				//--- "account"属性値の取得 ---
+				plusMinus = (string)m[account];
+
+				// The flag is on only when it exactly equals the on constant; any other text
+				// counts as off.
+				return (plusMinus.Equals(AbXmlParam.i));
+			}
+			set {
+				string onOff = null;
+				if (value == true) {
+					onOff = AbXmlParam.i;
+				}
+				else {
+					onOff = AbXmlParam.j;
+				}
+				m[account] = onOff;
+			}
+		}
+
+
+		/// <summary>
+		/// プロパティ[アカウントを使う場合のユーザ]
+		///  を取得・設定する。
+		/// </summary>
+		public string propUser
+		{
+			get	{
+				return (string)m[user];
+			}
+			set {
+				m[user] = value;
+			}
+		}
+
+		/// <summary>
+		/// プロパティ[アカウントを使う場合のパスワード]
+		///  を取得・設定する。
+		/// </summary>
+		public string propPassword
+		{
+			get	{
+				return (string)m[password];
+			}
+			set {
+				m[password] = value;
+			}
+		}
+
+	}
+}
