@@ -1,4 +1,3 @@
-using NorreRa.EllerenLogging;
 using NorreRa.XmlParam;
 using NorreRa.EllerenExcept;
 using System.Windows.Forms;

@@ -713,6 +713,30 @@ public abstract class AbComConst
 	/// check機能(ユーザーRIP申請)
 	/// </summary>
 	public static int RLP_ADMIN_CHECK_USERS	= 	 3;
+	/// <summary>
+	/// メソッドログの出力レベル
+	/// </summary>
+	public static int LOG_MODE_OUT	= 1;
+	/// <summary>
+	/// 処理結果：成功
+	/// </summary>
+	public static int RESULT_SUCCE	= 0;
+	/// <summary>
+	/// 処理結果：ライセンスキーエラー
+	/// </summary>
+	public static int RESULT_LICENSEKEY	= 1;
+	/// <summary>
+	/// 全角ダッシュ(取得失敗時)
+	/// </summary>
+	public static String ZEN_MOJI_NO_TO	= "－";
+	/// <summary>
+	/// 空文字列
+	/// </summary>
+	public static String STR_NULL	= "";
+	/// <summary>
+	/// 代理店ライセンスキーXMLのルート要素名
+	/// </summary>
+	public static String XML_ROOTNAME_V2	= "MMJDATAV2";
 	   /// <summary>
     /// サブフォルダ区切り文字生成
     /// </summary>

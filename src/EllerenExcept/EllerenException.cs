@@ -240,6 +240,14 @@ namespace NorreRa.EllerenExcept
 		}
 
 		/// <summary>
+		/// ログを出力する(TraceEventTypeの値をログレベルとする)。<br/>
+		/// </summary>
+		public void NtLogOut(System.Diagnostics.TraceEventType logLvl,String message)
+		{
+			this.NtLogOut((int)logLvl,message);
+		}
+
+		/// <summary>
 		/// エラーを出力する。<br/>
 		/// <br/>
 		/// </summary>

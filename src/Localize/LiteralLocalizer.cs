@@ -20,7 +20,7 @@ namespace NorreRa.Localize
             // getLang must run before setLocalizeID, because the path search reads propLang and
             // propTwoLang.
             getLang();
-            string locId = setLocalizeID();
+            string locId = __n275ed5ab61c3c280fad1a5ae();
             this.setLocalizeID(locId);
         }
 
@@ -29,7 +29,7 @@ namespace NorreRa.Localize
         /// 言語情報（PCの地域言語情報）に対応するファイル、第2言語のファイル、言語指定なしのファイルの順に探す。
         /// </summary>
         /// <returns>リテラルファイルのパス（見つからない場合null）</returns>
-        protected override string setLocalizeID()
+        protected override string __n275ed5ab61c3c280fad1a5ae()
         {
             string retOut = null;
             string locAssemPath = getLocalizeFolderPath();

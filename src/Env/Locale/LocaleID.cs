@@ -11,7 +11,6 @@ using NorreRa;
 using NorreRa.ComConst;
 using NorreRa.NtComDll;
 using NorreRa.EllerenExcept;
-using NorreRa.Log;
 
 namespace NorreRa.Env.Locale
 {

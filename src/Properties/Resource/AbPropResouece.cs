@@ -1,5 +1,4 @@
 using System;
-using NorreRa.EllerenLogging;
 using NorreRa.EllerenExcept;
 using System.Windows.Forms;
 using NorreRa.ComConst;

@@ -15,6 +15,7 @@ namespace NorreRa.Properties.Resource
 	/// </summary>
 	public class PropRipPrn : AbPropResouece {
 		private string				wsMyFormatVersion;
+		private string				wsClassName;
 		/// <summary>
 		/// A single shared instance, created on first use through Instance.
 		/// </summary>

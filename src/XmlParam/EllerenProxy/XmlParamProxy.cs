@@ -52,13 +52,13 @@ namespace NorreRa.XmlParam.EllerenProxy
 			methodName = (string)a.ε();
 
 			//--- プロパティ値を先に初期化 ---
-			n = (string)a.fm();
+			sCurrentVersion = (string)a.fm();
 			// The dictionary must exist before SetDefaultParams adds the default entries.
-			k = check;
-			m = new System.Collections.Hashtable();
+			sStartElement = check;
+			hElementData = new System.Collections.Hashtable();
 			// Each key is added once; calling SetDefaultParams a second time would throw on the
 			// duplicates.
-			m.Clear();
+			hElementData.Clear();
 
 			//--- プロパティ値が決まっているパラメータをセット ---
 			this.SetDefaultParams();
@@ -103,7 +103,7 @@ namespace NorreRa.XmlParam.EllerenProxy
 
 				// The proxy file path is only set here; after a failure it keeps its previous
 				// value.
-				l = rtnbuf + (string)a.rk() + AbComConst.PARAM_PROXY_FILE;
+				sFilePath = rtnbuf + (string)a.rk() + AbComConst.PARAM_PROXY_FILE;
 				rtnStatus = true;
 			}
 			catch (EllerenException me) {
@@ -191,7 +191,7 @@ namespace NorreRa.XmlParam.EllerenProxy
 		private void SetDefaultParams() {
 
 			//--- 初期値をハッシュテーブルに格納 ---
-			string choice	= n;
+			string choice	= sCurrentVersion;
 			// The use and account flags both start with the same initial value.
 			string on		= (string)a.ia();
 			string blank	= "";
@@ -199,13 +199,13 @@ namespace NorreRa.XmlParam.EllerenProxy
 			string accountOn	= (string)a.ia();
 			string log		= "";
 			string l		= "";
-			m.Add(AbXmlParam.h,	choice);
-			m.Add(use,			on);
-			m.Add(address,		blank);
-			m.Add(port,			p);
-			m.Add(account,		accountOn);
-			m.Add(user,			log);
-			m.Add(password,		l);
+			hElementData.Add(AbXmlParam.STRING_ATTR_VER,	choice);
+			hElementData.Add(use,			on);
+			hElementData.Add(address,		blank);
+			hElementData.Add(port,			p);
+			hElementData.Add(account,		accountOn);
+			hElementData.Add(user,			log);
+			hElementData.Add(password,		l);
 		}
 
 
@@ -219,21 +219,21 @@ namespace NorreRa.XmlParam.EllerenProxy
 				string proxyOnOff = null;
 
 				//--- [proxy]タグの[use]属性値の取得 ---
-				proxyOnOff = (string)m[use];
+				proxyOnOff = (string)hElementData[use];
 
 				// A missing key gives null and throws here; the defaults set in the constructor
 				// keep the key present.
-				return (proxyOnOff.Equals(AbXmlParam.i));
+				return (proxyOnOff.Equals(AbXmlParam.STRING_AUTH_MODE));
 			}
 			set {
 				string onOff = null;
 				if (value == true) {
-					onOff = AbXmlParam.i;
+					onOff = AbXmlParam.STRING_AUTH_MODE;
 				}
 				else {
-					onOff = AbXmlParam.j;
+					onOff = AbXmlParam.STRING_EXPITY_DATE;
 				}
-				m[use] = onOff;
+				hElementData[use] = onOff;
 			}
 		}
 
@@ -244,10 +244,10 @@ namespace NorreRa.XmlParam.EllerenProxy
 		public string propAddress
 		{
 			get	{
-				return (string)m[address];
+				return (string)hElementData[address];
 			}
 			set {
-				m[address] = value;
+				hElementData[address] = value;
 			}
 		}
 
@@ -260,10 +260,10 @@ namespace NorreRa.XmlParam.EllerenProxy
 			get	{
 				// Stored as a string when read from defaults, but as a boxed int when set here;
 				// Convert handles both.
-				return Convert.ToInt32(m[port]);
+				return Convert.ToInt32(hElementData[port]);
 			}
 			set {
-				m[port] = value;
+				hElementData[port] = value;
 			}
 		}
 
@@ -277,21 +277,21 @@ namespace NorreRa.XmlParam.EllerenProxy
 				string plusMinus = null;
 
 				//--- "account"属性値の取得 ---
-				plusMinus = (string)m[account];
+				plusMinus = (string)hElementData[account];
 
 				// The flag is on only when it exactly equals the on constant; any other text
 				// counts as off.
-				return (plusMinus.Equals(AbXmlParam.i));
+				return (plusMinus.Equals(AbXmlParam.STRING_AUTH_MODE));
 			}
 			set {
 				string onOff = null;
 				if (value == true) {
-					onOff = AbXmlParam.i;
+					onOff = AbXmlParam.STRING_AUTH_MODE;
 				}
 				else {
-					onOff = AbXmlParam.j;
+					onOff = AbXmlParam.STRING_EXPITY_DATE;
 				}
-				m[account] = onOff;
+				hElementData[account] = onOff;
 			}
 		}
 
@@ -303,10 +303,10 @@ namespace NorreRa.XmlParam.EllerenProxy
 		public string propUser
 		{
 			get	{
-				return (string)m[user];
+				return (string)hElementData[user];
 			}
 			set {
-				m[user] = value;
+				hElementData[user] = value;
 			}
 		}
 
@@ -317,10 +317,10 @@ namespace NorreRa.XmlParam.EllerenProxy
 		public string propPassword
 		{
 			get	{
-				return (string)m[password];
+				return (string)hElementData[password];
 			}
 			set {
-				m[password] = value;
+				hElementData[password] = value;
 			}
 		}
 

@@ -1,7 +1,6 @@
 using System;
 using NorreRa.EllerenExcept;
 using NorreRa.XmlParam;
-using NorreRa.AbFormParts;
 using System.Windows.Forms;
 using System.Collections;
 

@@ -4,14 +4,11 @@ using System.Security.Cryptography;
 
 using NorreRa.XmlParam;
 using NorreRa.XmlParam.EllerenProxy;
-using NorreRa.Message;
 using NorreRa.Env;
 using NorreRa.Env.Locale;
 using NorreRa.Initialize;
-using NorreRa.EllerenRegMan;
 using NorreRa.EllerenExcept;
 using NorreRa.NtComDll;
-using NorreRa.ProcessCntrl;
 
 namespace NorreRa.XmlParam.License
 {
@@ -72,11 +69,11 @@ namespace NorreRa.XmlParam.License
 			// ルートタグ初期化
 			XML_ROOTNAME = XmlParamIO.FILE_AGENCY_AUTH_ROOT;
 			// XMLファイルパス設定
-			base.mXmlFilePath = AbAgencyLicInfo.deleteFlagPath;
+			base.sFilePath = AbAgencyLicInfo.deleteFlagPath;
 			// baseインスタンス設定
-			base.mRootString = XML_ROOTNAME;
+			base.sStartElement = XML_ROOTNAME;
 			// パラメータレコードインスタンス
-			base.m_ParameterTbl = new Hashtable();
+			base.hElementData = new Hashtable();
 
 			// setDefNodeを通るときはデフォルトのみ存在
 			setDefNode();
@@ -88,13 +85,13 @@ namespace NorreRa.XmlParam.License
 		public void setDefNode()
         {
 			// シリアル
-			base.m_ParameterTbl.Add(XML_TAG_SERIAL, this.serial);
+			base.hElementData.Add(XML_TAG_SERIAL, this.serial);
 			// PCID
-			base.m_ParameterTbl.Add(XML_TAG_PCID, this.pcid);
+			base.hElementData.Add(XML_TAG_PCID, this.pcid);
 			// ローカルサポートID
-			base.m_ParameterTbl.Add(XML_TAG_LOCALSEID, this.localizeId);
+			base.hElementData.Add(XML_TAG_LOCALSEID, this.localizeId);
 			// 商品コード
-			base.m_ParameterTbl.Add(XML_TAG_PRODUCTNO, this.productNo);
+			base.hElementData.Add(XML_TAG_PRODUCTNO, this.productNo);
 		}
 
 		//
@@ -106,28 +103,28 @@ namespace NorreRa.XmlParam.License
         {
 			// The indexer returns null for a missing tag, and the setter adds the tag when it is
 			// missing.
-			get { return (System.String)base.m_ParameterTbl[XML_TAG_SERIAL]; }
-			set { base.m_ParameterTbl[XML_TAG_SERIAL] = value; }
+			get { return (System.String)base.hElementData[XML_TAG_SERIAL]; }
+			set { base.hElementData[XML_TAG_SERIAL] = value; }
 		}
 
 		/// <summary> 属性プロパティ-PCID</summary>
 		public string PcID
         {
-			get	{ return (System.String)base.m_ParameterTbl[XML_TAG_PCID]; }
-			set { base.m_ParameterTbl[XML_TAG_PCID] = value; }
+			get	{ return (System.String)base.hElementData[XML_TAG_PCID]; }
+			set { base.hElementData[XML_TAG_PCID] = value; }
 		}
 
 		/// <summary> 属性プロパティ-ローカルID</summary>
 		public string LocaleID
         {
-			get { return (System.String)base.m_ParameterTbl[XML_TAG_LOCALSEID]; }
-			set { base.m_ParameterTbl[XML_TAG_LOCALSEID] = value; }
+			get { return (System.String)base.hElementData[XML_TAG_LOCALSEID]; }
+			set { base.hElementData[XML_TAG_LOCALSEID] = value; }
 		}
 		/// <summary> 属性プロパティ-商品コード</summary>
 		public string ProductNo
         {
-			get { return (System.String)base.m_ParameterTbl[XML_TAG_PRODUCTNO]; }
-			set { base.m_ParameterTbl[XML_TAG_PRODUCTNO] = value; }
+			get { return (System.String)base.hElementData[XML_TAG_PRODUCTNO]; }
+			set { base.hElementData[XML_TAG_PRODUCTNO] = value; }
 		}
 	}
 }

@@ -31,6 +31,9 @@ namespace NorreRa.XmlParam.License
 
 		/// <summary>ripバージョンタグ名</summary>
 		public static string XML_TAG_RIPVERSION = "RIPVERSION";
+
+		/// <summary>エンコード種別</summary>
+		public static string EncodeType;
 		#endregion
 
 		#region プロパティ情報の宣言
@@ -54,6 +57,9 @@ namespace NorreRa.XmlParam.License
 
 		/// <summary>rip製品バージョン</summary>
 		private string _ripVersion;
+
+		/// <summary>エンコード種別</summary>
+		private string _encodeEncodeType;
 		#endregion
 
 		#region コンストラクタ
@@ -66,10 +72,10 @@ namespace NorreRa.XmlParam.License
 			// below in step even if the initializer is changed.
 			XML_ROOTNAME = "MMJDATA";
 			this._encodeEncodeType = EncodeType;
-			this._strMessageId = XML_ROOTNAME;
+			this.sStartElement = XML_ROOTNAME;
 			// The table must exist before setDefNode runs, since that method adds every tag key to
 			// it.
-			this._htXmlTags = new Hashtable();
+			this.hElementData = new Hashtable();
 			// Registers all seven tag keys with null values at construction, so the property
 			// setters overwrite entries instead of adding them.
 			this.setDefNode();
@@ -83,15 +89,15 @@ namespace NorreRa.XmlParam.License
 		public void setDefNode()
 		{
 			//代理店認証XML要求パラメータ情報の取得結果を追加する
-			this._htXmlTags.Add(XML_TAG_SERIAL, this._serialKey);		//シリアルキータグ
+			this.hElementData.Add(XML_TAG_SERIAL, this._serialKey);		//シリアルキータグ
 			// Hashtable.Add throws on a duplicate key, so calling setDefNode a second time on the
 			// same instance fails at the first tag.
-			this._htXmlTags.Add(XML_TAG_PCID, this._pcID);				//PCIDタグ
-			this._htXmlTags.Add(XML_TAG_LOCALSEID, this._localeID);		//ローカルシリアルIDタグ
-			this._htXmlTags.Add(XML_TAG_AUTHDATE, this._authDate);		//認証日タグ
-			this._htXmlTags.Add(XML_TAG_CANCELLATIONKEY, this._cancelKey);//解約キータグ
-			this._htXmlTags.Add(XML_TAG_PRODUCT, this._productCode);	//プロダクトタグ
-			this._htXmlTags.Add(XML_TAG_RIPVERSION, this._ripVersion);  //ripバージョンタグ
+			this.hElementData.Add(XML_TAG_PCID, this._pcID);				//PCIDタグ
+			this.hElementData.Add(XML_TAG_LOCALSEID, this._localeID);		//ローカルシリアルIDタグ
+			this.hElementData.Add(XML_TAG_AUTHDATE, this._authDate);		//認証日タグ
+			this.hElementData.Add(XML_TAG_CANCELLATIONKEY, this._cancelKey);//解約キータグ
+			this.hElementData.Add(XML_TAG_PRODUCT, this._productCode);	//プロダクトタグ
+			this.hElementData.Add(XML_TAG_RIPVERSION, this._ripVersion);  //ripバージョンタグ
 		}
 		#endregion
 
@@ -105,14 +111,14 @@ namespace NorreRa.XmlParam.License
 			{
 				// Values live only in the tag table; the private fields are read once at
 				// construction and never updated, so they stay null.
-				return (string)this._htXmlTags[XML_TAG_SERIAL];
+				return (string)this.hElementData[XML_TAG_SERIAL];
 			}
 
 			set
 			{
 				// The indexer replaces an existing entry and adds one if the key is absent, so a
 				// setter never throws on a repeated key.
-				this._htXmlTags[XML_TAG_SERIAL] = value;
+				this.hElementData[XML_TAG_SERIAL] = value;
 			}
 		}
 
@@ -123,12 +129,12 @@ namespace NorreRa.XmlParam.License
 		{
 			get
 			{
-				return (string)this._htXmlTags[XML_TAG_PCID];
+				return (string)this.hElementData[XML_TAG_PCID];
 			}
 
 			set
 			{
-				this._htXmlTags[XML_TAG_PCID] = value;
+				this.hElementData[XML_TAG_PCID] = value;
 			}
 		}
 
@@ -139,12 +145,12 @@ namespace NorreRa.XmlParam.License
 		{
 			get
 			{
-				return (string)this._htXmlTags[XML_TAG_LOCALSEID];
+				return (string)this.hElementData[XML_TAG_LOCALSEID];
 			}
 
 			set
 			{
-				this._htXmlTags[XML_TAG_LOCALSEID] = value;
+				this.hElementData[XML_TAG_LOCALSEID] = value;
 			}
 		}
 
@@ -155,12 +161,12 @@ namespace NorreRa.XmlParam.License
 		{
 			get
 			{
-				return (string)this._htXmlTags[XML_TAG_AUTHDATE];
+				return (string)this.hElementData[XML_TAG_AUTHDATE];
 			}
 
 			set
 			{
-				this._htXmlTags[XML_TAG_AUTHDATE] = value;
+				this.hElementData[XML_TAG_AUTHDATE] = value;
 			}
 		}
 
@@ -171,12 +177,12 @@ namespace NorreRa.XmlParam.License
 		{
 			get
 			{
-				return (string)this._htXmlTags[XML_TAG_CANCELLATIONKEY];
+				return (string)this.hElementData[XML_TAG_CANCELLATIONKEY];
 			}
 
 			set
 			{
-				this._htXmlTags [XML_TAG_CANCELLATIONKEY] = value;
+				this.hElementData [XML_TAG_CANCELLATIONKEY] = value;
 			}
 		}
 		/// <summary>
@@ -186,12 +192,12 @@ namespace NorreRa.XmlParam.License
 		{
 			get
 			{
-				return (string)this._htXmlTags[XML_TAG_PRODUCT];
+				return (string)this.hElementData[XML_TAG_PRODUCT];
 			}
 
 			set
 			{
-				this._htXmlTags[XML_TAG_PRODUCT] = value;
+				this.hElementData[XML_TAG_PRODUCT] = value;
 			}
 		}
 
@@ -202,12 +208,12 @@ namespace NorreRa.XmlParam.License
 		{
 			get
 			{
-				return (string)this._htXmlTags[XML_TAG_RIPVERSION];
+				return (string)this.hElementData[XML_TAG_RIPVERSION];
 			}
 
 			set
 			{
-				this._htXmlTags[XML_TAG_RIPVERSION] = value;
+				this.hElementData[XML_TAG_RIPVERSION] = value;
 			}
 		}
 		#endregion

@@ -36,8 +36,8 @@ namespace NorreRa.XmlParam.License {
         #region コンストラクタ
         public XmlParamAgencyLicenseKey() {
             this.XML_ROOTNAME = AbComConst.XML_ROOTNAME_V2;
-            base.MnodeName = this.XML_ROOTNAME;
-            base.MtableParam = new Hashtable();
+            base.sStartElement = this.XML_ROOTNAME;
+            base.hElementData = new Hashtable();
 
             // The static tag names must be assigned before construction: Hashtable.Add throws on a
             // null key, and also throws if two tags share a name.
@@ -53,17 +53,17 @@ namespace NorreRa.XmlParam.License {
         public void setDefNode() {
 
             // シリアル番号
-            base.MtableParam.Add(
+            base.hElementData.Add(
                 XmlParamAgencyLicenseKey.XML_TAG_SERIAL,
                 this.m_serialKey);
 
             // 認証日時
-            base.MtableParam.Add(
+            base.hElementData.Add(
                 XmlParamAgencyLicenseKey.XML_TAG_AUTHDATE,
                 this.m_authDate);
 
             // 解約キー
-            base.MtableParam.Add(
+            base.hElementData.Add(
                 XmlParamAgencyLicenseKey.XML_TAG_CANCELLATIONKEY,
                 this.m_cancelKey);
         }
@@ -77,30 +77,30 @@ namespace NorreRa.XmlParam.License {
             // null.
             get {
                 // A tag missing from the table reads as null rather than throwing.
-                return (string)base.MtableParam[XmlParamAgencyLicenseKey.XML_TAG_SERIAL];
+                return (string)base.hElementData[XmlParamAgencyLicenseKey.XML_TAG_SERIAL];
             }
             set {
-                base.MtableParam[XmlParamAgencyLicenseKey.XML_TAG_SERIAL] = value;
+                base.hElementData[XmlParamAgencyLicenseKey.XML_TAG_SERIAL] = value;
             }
         }
 
         // 認証日時
         public string AuthDate {
             get {
-                return (string)base.MtableParam[XmlParamAgencyLicenseKey.XML_TAG_AUTHDATE];
+                return (string)base.hElementData[XmlParamAgencyLicenseKey.XML_TAG_AUTHDATE];
             }
             set {
-                base.MtableParam[XmlParamAgencyLicenseKey.XML_TAG_AUTHDATE] = value;
+                base.hElementData[XmlParamAgencyLicenseKey.XML_TAG_AUTHDATE] = value;
             }
         }
 
         // 解約キー
         public string CancelKey {
             get {
-                return (string)base.MtableParam[XmlParamAgencyLicenseKey.XML_TAG_CANCELLATIONKEY];
+                return (string)base.hElementData[XmlParamAgencyLicenseKey.XML_TAG_CANCELLATIONKEY];
             }
             set {
-                base.MtableParam[XmlParamAgencyLicenseKey.XML_TAG_CANCELLATIONKEY] = value;
+                base.hElementData[XmlParamAgencyLicenseKey.XML_TAG_CANCELLATIONKEY] = value;
             }
         }
 

@@ -1,0 +1,13 @@
+namespace NorreRa.XmlParam
+{
+    /// <summary>
+    /// ログ出力の定型文
+    /// </summary>
+    public class MSG_DEF
+    {
+        /// <summary>メソッド開始</summary>
+        public static string STR_START = (string)a.ge();
+        /// <summary>メソッド終了</summary>
+        public static string STR_END = (string)a.gf();
+    }
+}
