@@ -255,21 +255,20 @@ namespace NorreRa.Network.WinNetworkCtrl
 			// 戻り値格納変数
 			bool strReturn = false;
 
-			// A parse failure is the normal host-name case, yet it still goes through the error
-			// dialog below.
+			// A host name is the normal non-address case: it returns false without an error.
 			EllerenException oMiex = new EllerenException(ModuleName + MESID.MSID_WinPrnCtrl_isIpAdresss);
 
 			try
 			{
-				// IPAddress.Parse accepts IPv4 and IPv6 forms; the parsed value itself is not
+				// IPAddress.TryParse accepts IPv4 and IPv6 forms; the parsed value itself is not
 				// used.
 				oMiex.NtLogOut(1, MSG_DEF.STR_START);
 
 				// 入力されているパラメータ(文字列→IPアドレス型に変換処理を実施)
-				IPAddress ipAddress = IPAddress.Parse(hostNameAddress);
+				IPAddress ipAddress;
 
 				// 戻り値にIPアドレスを格納(IPアドレス)
-				strReturn = true;
+				strReturn = IPAddress.TryParse(hostNameAddress, out ipAddress);
 			}
 			catch (EllerenException e)
 			{
