@@ -10,7 +10,6 @@ using Microsoft.Win32;
 using NorreRa.XmlParam;
 using NorreRa.XmlParam.Firmware;
 using NorreRa.XmlParam.EllerenProxy;
-using NorreRa.Env;
 using NorreRa.Env.Locale;
 using NorreRa.ComConst;
 using NorreRa.EllerenExcept;

@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 
 using NorreRa.XmlParam;
 using NorreRa.XmlParam.EllerenProxy;
-using NorreRa.Env;
 using NorreRa.Env.Locale;
 using NorreRa.Initialize;
 using NorreRa.EllerenExcept;
