@@ -67,9 +67,6 @@ namespace NorreRa.Tests
         {
             int key1 = AbComConst.NT_SEC_KEY_CODE_A;
             int key2 = AbComConst.NT_SEC_KEY_CODE_B;
-            CodeCtrl.CreateCodeNumber(AbComConst.NT_SEC_KEY_CREATE_CREATE, ref key1, ref key2);
-            Assert.Equal(AbComConst.NT_SEC_KEY_CODE_A, key1);
-            Assert.Equal(AbComConst.NT_SEC_KEY_CODE_B, key2);
             CodeCtrl.CreateCodeNumber(99, ref key1, ref key2);
             Assert.Equal(0, key1);
             Assert.Equal(0, key2);

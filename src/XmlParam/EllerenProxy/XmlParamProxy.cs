@@ -48,7 +48,7 @@ namespace NorreRa.XmlParam.EllerenProxy
 		/// </summary>
 		public XmlParamProxy()
 		{
-			// Runs before SetDefaultParams, which relies on m already existing.
+			// Runs before SetDefaultParams, which relies on hElementData already existing.
 			methodName = (string)a.ε();
 
 			//--- プロパティ値を先に初期化 ---
