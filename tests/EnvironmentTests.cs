@@ -75,11 +75,16 @@ namespace NorreRa.Tests
         }
 
         [Fact]
-        public void DefaultLocaleWhenTheInstallFolderIsNotFound()
+        public void DefaultLocaleWhenTheLocaleFileCannotBeRead()
         {
+            File.Delete(Library.Install + XmlParamIO.LOCALEID_FLD_NAME + XmlParamIO.LOCALEID_FLD_FILE);
+            int before = Library.LogLines().Length;
+            Assert.Equal(XmlParamIO.LocaleDefDat, FreshLocaleID().ConvertRocaleID(LocaleID.programList.Program));
+            Assert.Contains(XmlParamIO.LocaleIDFileParameter, Library.LogSince(before));
+
             LocaleID locale = FreshLocaleID();
             locale.propRegKey = "MissingKey";
-            int before = Library.LogLines().Length;
+            before = Library.LogLines().Length;
             Assert.Equal(XmlParamIO.LocaleDefDat, locale.ConvertRocaleID(LocaleID.programList.License));
             Assert.Contains(XmlParamIO.LocaleIDParameter + "MissingKey" + XmlParamIO.LOG_OUT_NOTFOUND, Library.LogSince(before));
             FreshLocaleID();

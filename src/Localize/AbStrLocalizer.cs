@@ -121,9 +121,6 @@ namespace NorreRa.Localize
 			StreamReader fp = null;
 
 			try {
-				// The reader is opened before the existence check, so a missing file throws here
-				// and never reaches the check below.
-				fp = new System.IO.StreamReader(filePath, System.Text.Encoding.UTF8);
 				if (false == File.Exists(filePath)) {
 					errMes = String.Format((string)XmlParam.a.fx(),
 						MethodBase.GetCurrentMethod().DeclaringType.Name,
@@ -131,6 +128,7 @@ namespace NorreRa.Localize
 						XmlParam.a.fy());
 					throw new Exception(errMes);
 				}
+				fp = new System.IO.StreamReader(filePath, System.Text.Encoding.UTF8);
 				while ((buf = fp.ReadLine()) != null) {
 					// Skips blank lines and lines starting with the comment prefix; each other
 					// line must hold a separator.

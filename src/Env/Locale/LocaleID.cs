@@ -431,9 +431,6 @@ namespace NorreRa.Env.Locale
                 // テキストファイルパス
                 string txtFile = txtDir + XmlParam.XmlParamIO.LOCALEID_FLD_FILE;
 
-                // テキストファイル名をStreamReaderでそのまま指定して読み込み
-                readstr = new StreamReader(txtFile, Encoding.UTF8);
-
                 // The inner try makes sure the reader is closed even when the file content cannot
                 // be handled.
                 try
@@ -441,6 +438,9 @@ namespace NorreRa.Env.Locale
                     // ファイルが存在するかどうか
                     if (File.Exists(txtFile) == true)
                     {
+                        // テキストファイル名をStreamReaderでそのまま指定して読み込み
+                        readstr = new StreamReader(txtFile, Encoding.UTF8);
+
                         // 値を取得する
                         while (true)
                         {
@@ -543,9 +543,12 @@ namespace NorreRa.Env.Locale
                 }
                 finally
                 {
-                    // Always closes the reader, both after a normal read and after a handled
-                    // error.
-                    readstr.Close();
+                    // Closes the reader whenever the file was opened, both after a normal read and
+                    // after a handled error.
+                    if (readstr != null)
+                    {
+                        readstr.Close();
+                    }
                 }
             }
             catch (EllerenException me)
