@@ -164,16 +164,17 @@ namespace NorreRa.Tests
             Assert.Equal("P-7", loadedAuth.ProductNo);
             File.Delete(auth.propFilePath);
 
-            XmlParamAgencyLicenseKey.XML_TAG_SERIAL = "SERIAL";
-            XmlParamAgencyLicenseKey.XML_TAG_AUTHDATE = "AUTHDATE";
-            XmlParamAgencyLicenseKey.XML_TAG_CANCELLATIONKEY = "CANCELLATIONKEY";
             XmlParamAgencyLicenseKey key = new XmlParamAgencyLicenseKey();
             key.propFilePath = Path.Combine(Library.NewFolder(), "key.xml");
+            key.SerialKey = "SERIAL-2";
+            key.AuthDate = "2026-12-14";
             key.CancelKey = "CANCEL-3";
             Assert.Equal(AbComConst.RET_XMLPM_SUCCESS, IO.SaveXmlParam(key, true));
             XmlParamAgencyLicenseKey loadedKey = new XmlParamAgencyLicenseKey();
             loadedKey.propFilePath = key.propFilePath;
             Assert.Equal(AbComConst.RET_XMLPM_SUCCESS, Load(loadedKey, true));
+            Assert.Equal("SERIAL-2", loadedKey.SerialKey);
+            Assert.Equal("2026-12-14", loadedKey.AuthDate);
             Assert.Equal("CANCEL-3", loadedKey.CancelKey);
             Assert.Equal(AbComConst.XML_ROOTNAME_V2, loadedKey.propStartElement);
         }

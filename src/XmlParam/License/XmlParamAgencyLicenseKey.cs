@@ -34,13 +34,22 @@ namespace NorreRa.XmlParam.License {
         #endregion
 
         #region コンストラクタ
+        /// <summary>
+        /// Runs before the first instance constructor, so setDefNode never adds with a null tag
+        /// name; the names are those the cancel set uses for the same items.
+        /// </summary>
+        static XmlParamAgencyLicenseKey() {
+            // タグ名設定
+            XML_TAG_SERIAL = XmlParamAgencyCancel.XML_TAG_SERIAL;
+            XML_TAG_AUTHDATE = XmlParamAgencyCancel.XML_TAG_AUTHDATE;
+            XML_TAG_CANCELLATIONKEY = XmlParamAgencyCancel.XML_TAG_CANCELLATIONKEY;
+        }
+
         public XmlParamAgencyLicenseKey() {
             this.XML_ROOTNAME = AbComConst.XML_ROOTNAME_V2;
             base.sStartElement = this.XML_ROOTNAME;
             base.hElementData = new Hashtable();
 
-            // The static tag names must be assigned before construction: Hashtable.Add throws on a
-            // null key, and also throws if two tags share a name.
             setDefNode();
         }
 
