@@ -13,11 +13,11 @@ namespace NorreRa.Tests
         public void PacksAFolderTreeAndUnpacksItAgain()
         {
             string source = Library.NewFolder();
-            Directory.CreateDirectory(Path.Combine(source, "sub", "deeper"));
-            File.WriteAllText(Path.Combine(source, "top.txt"), "top");
+            Directory.CreateDirectory(Path.Combine(source, "sub dir", "deeper"));
+            File.WriteAllText(Path.Combine(source, "my top.txt"), "top");
             byte[] data = new byte[20000];
             new Random(1).NextBytes(data);
-            File.WriteAllBytes(Path.Combine(source, "sub", "deeper", "data.bin"), data);
+            File.WriteAllBytes(Path.Combine(source, "sub dir", "deeper", "data.bin"), data);
             string archive = Path.Combine(Library.NewFolder(), "packed.rlarp");
 
             Assert.True(RLArchive.Compress_rlarp(archive, source));
@@ -25,13 +25,13 @@ namespace NorreRa.Tests
             string target = Library.NewFolder();
             string last = null;
             Assert.True(RLArchive.UnCompress_rlarp(archive, target, ref last));
-            Assert.Equal("top", File.ReadAllText(Path.Combine(target, "top.txt")));
-            Assert.Equal(data, File.ReadAllBytes(Path.Combine(target, "sub", "deeper", "data.bin")));
-            Assert.Contains(last, new[] { "top.txt", "data.bin" });
+            Assert.Equal("top", File.ReadAllText(Path.Combine(target, "my top.txt")));
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(target, "sub dir", "deeper", "data.bin")));
+            Assert.Contains(last, new[] { "my top.txt", "data.bin" });
 
             string second = Library.NewFolder();
             Assert.True(RLArchive.UnCompress_rlarp(archive, second));
-            Assert.Equal(data, File.ReadAllBytes(Path.Combine(second, "sub", "deeper", "data.bin")));
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(second, "sub dir", "deeper", "data.bin")));
         }
 
         [Fact]

@@ -231,7 +231,7 @@ namespace NorreRa.Archive
 					Uri uri = new Uri(fileName);
 
 					//呼び出し元のフォルダからの相対パス取得
-					string path = relativeTo.MakeRelativeUri(uri).ToString();
+					string path = Uri.UnescapeDataString(relativeTo.MakeRelativeUri(uri).ToString());
 
 					//区切り文字の置換
 					path = path.Replace(XmlPath.ReadXmlInfo("IP_11030214"), XmlPath.ReadXmlInfo("IP_11030215"));
@@ -250,8 +250,6 @@ namespace NorreRa.Archive
 
 					//実際のファイル内容の読み込み
 					sbyte[] buf = new sbyte[8192];
-					// Entry names come from a relative Uri, so characters the Uri escapes stay
-					// escaped in the stored name.
 					int len;
 					while ((len = iFS.read(buf, 0, buf.Length)) > 0)
 					{
