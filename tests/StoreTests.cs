@@ -2,6 +2,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
+using System.Security.Principal;
+using System.Threading;
 using NorreRa.ComConst;
 using NorreRa.Initialize;
 using NorreRa.Network.WinNetworkCtrl;
@@ -175,6 +177,17 @@ namespace NorreRa.Tests
             Assert.Equal(AbComConst.NT_SUCCESS, access.DelEntry(AbComConst.RLP_ADMIN_CHECK_USERS, HKLM, key, "Entry"));
             Assert.False(access.IsExistEntry(AbComConst.RLP_ADMIN_CHECK_USERS, HKLM, key, "Entry"));
             Assert.Equal(AbComConst.NT_FAILED, access.GetSzEntry(AbComConst.RLP_ADMIN_CHECK_USERS, HKLM, key, "Entry", out read));
+
+            IPrincipal principal = Thread.CurrentPrincipal;
+            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("user"), new string[0]);
+            try
+            {
+                Assert.False(access.IsAdmin());
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = principal;
+            }
 
             Assert.True(access.Write1Line(file, null));
             Assert.False(File.Exists(file));

@@ -134,8 +134,8 @@ namespace NorreRa.Localize
 					// line must hold a separator.
 					if (!buf.StartsWith((string)XmlParam.a.fz()) && (buf != "")) {
 						// Splits into at most two parts, so the value may itself contain the
-						// separator.
-						string[] array = buf.Split(splitStr, 2, System.StringSplitOptions.RemoveEmptyEntries);
+						// separator or be empty.
+						string[] array = buf.Split(splitStr, 2, System.StringSplitOptions.None);
 						// A line without a separator leaves array with one element and throws; a
 						// duplicate key also throws, which stops loading but keeps the entries
 						// already added.

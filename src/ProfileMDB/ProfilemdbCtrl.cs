@@ -368,8 +368,8 @@ namespace NorreRa.ProfileMDB
                         throw EllerenExcept;
                     }
 
-                    // The command is created before Open. If Open throws, m_oConn and m_oCmd stay
-                    // set while closed, and the null check above skips any retry.
+                    // The command is created before Open. If Open throws, the catch below clears
+                    // m_oConn and m_oCmd, so the next call tries again.
                     m_oConn = new OleDbConnection(m_mthName);
 
                     // コマンドを作成
@@ -388,6 +388,8 @@ namespace NorreRa.ProfileMDB
             }
             catch (Exception ex)
             {
+                m_oConn = null;
+                m_oCmd = null;
                 EllerenExcept.SetParameter(ex.Message);
                 EllerenExcept.NtErrOutWithDialog();
             }

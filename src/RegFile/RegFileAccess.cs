@@ -34,21 +34,19 @@ namespace NorreRa.RegFile
 		/// <returns>false : Usersユーザー権限</returns>
 		public bool	IsAdmin()
 		{
-			// Starts true, so any exception raised while reading the principal (for example a
-			// CurrentPrincipal that is not a WindowsPrincipal) reports the caller as an
-			// administrator.
+			// Starts true; a CurrentPrincipal that is not a WindowsPrincipal, or any exception
+			// raised while reading the principal, reports the caller as a user.
 			bool					bRet				= true;
 			WindowsPrincipal		oPrincipal;
 			EllerenException			oException			= new EllerenException( this.wsClassName + ParamHeader.ID_FUNC_IS_ADMIN );
 
 			try
 			{
-				// The cast throws InvalidCastException when the thread principal is not a
-				// WindowsPrincipal; the generic catch below then shows a dialog and bRet stays
-				// true.
-				oPrincipal	= (WindowsPrincipal)System.Threading.Thread.CurrentPrincipal;
+				// oPrincipal is null when the thread principal is not a WindowsPrincipal (for
+				// example the default generic principal).
+				oPrincipal	= System.Threading.Thread.CurrentPrincipal as WindowsPrincipal;
 
-				if( oPrincipal.IsInRole( WindowsBuiltInRole.Administrator ) == false )
+				if( oPrincipal == null || oPrincipal.IsInRole( WindowsBuiltInRole.Administrator ) == false )
 				{
 					//Administratorsグループのメンバではない
 					bRet	= false;
@@ -60,6 +58,7 @@ namespace NorreRa.RegFile
 			}
 			catch( Exception	oExcep )
 			{
+				bRet	= false;
 				oException.SetParameter( oExcep.Message );
 				oException.NtErrOutWithDialog( );
 			}
@@ -340,8 +339,8 @@ namespace NorreRa.RegFile
 		/// <returns>true : 存在する、false : 存在しない</returns>
 		public bool	IsExistEntry( int iCheck, int iKeyID, string wsKey, string wsEntry)
 		{
-			// Starts true, so a caught exception reports the entry as existing.
-			bool					bRet			= true;
+			// Starts false, so a caught exception reports the entry as missing.
+			bool					bRet			= false;
 			EllerenException			oException		= new EllerenException( this.wsClassName + ParamHeader.ID_FUNC_IS_EXIST_ENTRY );
 			int						iAdminChk;
 			

@@ -462,6 +462,11 @@ namespace NorreRa.Env.Locale
                                     // 取得文字列を指定文字で文字列分割
                                     string[] listArray = strLine.Split(strArray1,
                                                         2, StringSplitOptions.RemoveEmptyEntries);
+                                    // A line without a delimiter or a value adds nothing.
+                                    if (listArray.Length < 2)
+                                    {
+                                        continue;
+                                    }
                                     // CSVであるため分割後の先頭文字列をチェックする
                                     if (listArray[0] == XmlParam.XmlParamIO.LocaleIdDirs)
                                     {
