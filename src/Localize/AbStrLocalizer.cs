@@ -41,7 +41,7 @@ namespace NorreRa.Localize
 		private Hashtable lcDic;
 
 
-        protected abstract string __n275ed5ab61c3c280fad1a5ae();
+        protected abstract string getLocalizeFilePath();
 
 		/// <summary>
 		/// コンストラクタ

@@ -20,8 +20,8 @@ namespace NorreRa.Localize
             // getLang must run before setLocalizeID, because the path search reads propLang and
             // propTwoLang.
             getLang();
-            string locId = __n275ed5ab61c3c280fad1a5ae();
-            this.setLocalizeID(locId);
+            string locFilePath = getLocalizeFilePath();
+            this.setLocalizeID(locFilePath);
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace NorreRa.Localize
         /// 言語情報（PCの地域言語情報）に対応するファイル、第2言語のファイル、言語指定なしのファイルの順に探す。
         /// </summary>
         /// <returns>リテラルファイルのパス（見つからない場合null）</returns>
-        protected override string __n275ed5ab61c3c280fad1a5ae()
+        protected override string getLocalizeFilePath()
         {
             string retOut = null;
             string locAssemPath = getLocalizeFolderPath();

@@ -30,7 +30,7 @@ namespace NorreRa.Localize
 			base.getLang();
 
 			//--- ローカライズファイル名をセット ---
-			string targetFname = __n275ed5ab61c3c280fad1a5ae();
+			string targetFname = getLocalizeFilePath();
 
 			//--- ローカライズIDのハッシュテーブルをセット ---
 			base.setLocalizeID(targetFname);
@@ -40,7 +40,7 @@ namespace NorreRa.Localize
         /// Called from the constructor after getLang, so the language fields are already set when
         /// the path is built.
         /// </summary>
-        protected override string __n275ed5ab61c3c280fad1a5ae() 
+        protected override string getLocalizeFilePath() 
 		{
 			string result = null;
 			string rtnPath = null;				// ローカライズファイルフルパス
