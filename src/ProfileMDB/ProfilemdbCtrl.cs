@@ -22,13 +22,13 @@ namespace NorreRa.ProfileMDB
         private string logErrStr;
 
         // ProfileMDBの管理情報
-        private string m_mthName; 			//接続文字列
+        private string m_connectString; 			//接続文字列
         private string m_profileMDBName;	//ProfileMDBファイル名
         /// <summary>
         /// Chosen from the locale code on first open; it is appended directly to the SQL for the
         /// ink, area, colour-set and output-setting queries.
         /// </summary>
-        private string m_fishyName;		//ロケールに応じた名称
+        private string m_localeName;		//ロケールに応じた名称
 
         // データベース操作に関する情報
         // プロファイルMDBへのコネクション
@@ -44,9 +44,9 @@ namespace NorreRa.ProfileMDB
             logErrStr = (string)XmlParam.a.kw();
 
             // ProfileMDBの管理情報
-            m_mthName = null; 			//接続文字列
+            m_connectString = null; 			//接続文字列
             m_profileMDBName = null;	//ProfileMDBファイル名
-            m_fishyName = null;		//ロケールに応じた名称
+            m_localeName = null;		//ロケールに応じた名称
 
             // データベース操作に関する情報
             // プロファイルMDBへのコネクション
@@ -71,13 +71,13 @@ namespace NorreRa.ProfileMDB
             {
                 EllerenExcept.NtLogOut(1, (string)XmlParam.a.ge());
                 //接続文字列が作成されていない場合
-                if (m_mthName == null)
+                if (m_connectString == null)
                 {
                     // Profile.mdbファイルのパスおよびファイル名取得
                     m_profileMDBName = getProfilePath();
                     // A null path means the registry read failed or returned an empty folder.
-                    // Throwing here leaves m_mthName null, so the next call tries the registry
-                    // again.
+                    // Throwing here leaves m_connectString null, so the next call tries the
+                    // registry again.
                     if (m_profileMDBName == null)
                     {
                         logErrMsg = XmlParam.a.kq() + ComConst.AbComConst.REG_KEY_PROFILE + XmlParam.a.kr();
@@ -86,11 +86,11 @@ namespace NorreRa.ProfileMDB
                     }
 
                     // OLEDB形式で接続文字列を作成
-                    m_mthName = XmlParam.a.ks() + m_profileMDBName;
+                    m_connectString = XmlParam.a.ks() + m_profileMDBName;
                 }
                 // Checked on every call, separately from the connection string, so the locale name
                 // is filled in even when the connection string was already cached.
-                if (m_fishyName == null)
+                if (m_localeName == null)
                 {
                     string localeCDStr = null;
                     CodeCtrl.CodeString(false, ComConst.AbComConst.CODE_FLG3_PARAM, PropResource.propCopyCat.propLocaleID, out localeCDStr);
@@ -100,12 +100,12 @@ namespace NorreRa.ProfileMDB
                     if (localeCDStr.CompareTo((string)XmlParam.a.kt()) == 0)
                     {
                         //ロケールコードに応じた名称を設定
-                        m_fishyName = (string)XmlParam.a.ku();
+                        m_localeName = (string)XmlParam.a.ku();
                     }
                     else
                     {
                         //ロケールコードに応じた名称を設定
-                        m_fishyName = (string)XmlParam.a.kv();
+                        m_localeName = (string)XmlParam.a.kv();
                     }
                 }
                 ret = true;  // 戻り値
@@ -159,7 +159,7 @@ namespace NorreRa.ProfileMDB
                 // Because of this, ConnectDB is not needed before the Get*Info methods.
                 sqlstr = (string)XmlParam.a.kp();
                 //  SELECT文を実行させるデータアダプタの作成
-                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(sqlstr, m_mthName);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(sqlstr, m_connectString);
 
                 // Fill appends rows to the table with this name in the caller's DataSet. Calling
                 // twice on the same DataSet duplicates the rows unless the table has a primary
@@ -211,15 +211,15 @@ namespace NorreRa.ProfileMDB
                 }
 
                 // Every caller value is passed through escapeSql before it is concatenated.
-                // m_fishyName comes only from the fixed names chosen in openProfileMDB.
-                sqlstr = XmlParam.a.kj() + m_fishyName
+                // m_localeName comes only from the fixed names chosen in openProfileMDB.
+                sqlstr = XmlParam.a.kj() + m_localeName
                     + XmlParam.a.kk() + escapeSql(ModelCode) + XmlParam.a.kl() + escapeSql(ModelSubCode) + XmlParam.a.km() + escapeSql(InternalCode) + XmlParam.a.kn();
                 // The table name is the three codes concatenated, for example "A1"+"02"+"X" gives
                 // "A102X". Different code splits that join to the same text share one table.
                 whereMoto = ModelCode + ModelSubCode + InternalCode;
 
                 //  SELECT文を実行させるデータアダプタの作成
-                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(sqlstr, m_mthName);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(sqlstr, m_connectString);
                 dataAdapter.Fill(pdbDataSet, whereMoto);
                 ret = true;                 // 戻り値
             }
@@ -263,9 +263,9 @@ namespace NorreRa.ProfileMDB
                     EllerenExcept.SetParameter(EllerenException.OUT_MODE_ERROUT, logErrMsg);
                     throw EllerenExcept;
                 }
-                sqlstr = XmlParam.a.kh() + m_fishyName;
+                sqlstr = XmlParam.a.kh() + m_localeName;
                 //  SELECT文を実行させるデータアダプタの作成
-                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(sqlstr, m_mthName);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(sqlstr, m_connectString);
                 dataAdapter.Fill(pdbDataSet, ComConst.AbComConst.DS_TBLKEY_AREA);
 
                 ret = true;                 // 戻り値
@@ -310,9 +310,9 @@ namespace NorreRa.ProfileMDB
                     EllerenExcept.SetParameter(EllerenException.OUT_MODE_ERROUT, logErrMsg);
                     throw EllerenExcept;
                 }
-                sqlstr = XmlParam.a.kf() + m_fishyName;
+                sqlstr = XmlParam.a.kf() + m_localeName;
                 //  SELECT文を実行させるデータアダプタの作成
-                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(sqlstr, m_mthName);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(sqlstr, m_connectString);
                 dataAdapter.Fill(pdbDataSet, ComConst.AbComConst.DS_TBLKEY_COLORSET);
                 // "Colorset"表データセット
                 DataColumn[] dcArray = new DataColumn[1];
@@ -370,7 +370,7 @@ namespace NorreRa.ProfileMDB
 
                     // The command is created before Open. If Open throws, the catch below clears
                     // m_oConn and m_oCmd, so the next call tries again.
-                    m_oConn = new OleDbConnection(m_mthName);
+                    m_oConn = new OleDbConnection(m_connectString);
 
                     // コマンドを作成
                     m_oCmd = (OleDbCommand)m_oConn.CreateCommand();
@@ -476,7 +476,7 @@ namespace NorreRa.ProfileMDB
                     throw EllerenExcept;
                 }
                 whereMoto = XmlParam.a.mw() + escapeSql(machineCD) + XmlParam.a.mx() + escapeSql(machineSubCD) + XmlParam.a.my() + escapeSql(outputsettingcd) + ";";
-                sqlcomstr = XmlParam.a.mz() + m_fishyName + whereMoto;
+                sqlcomstr = XmlParam.a.mz() + m_localeName + whereMoto;
 
                 // 文(セレクト)を実行
                 //セレクト文を作る

@@ -97,25 +97,23 @@ namespace NorreRa.Env.Locale
             }
 
             // Any value outside the four enum members falls through to the null return.
-            programList tgtInfo = info;
-
             //ライセンス情報を戻す
-            if (tgtInfo == programList.License)
+            if (info == programList.License)
             {
                 return suppDirs;
             }
             //プログラム情報を戻す
-            else if (tgtInfo == programList.Program)
+            else if (info == programList.Program)
             {
                 return suppProgram;
             }
             //プロファイル情報を戻す
-            else if (tgtInfo == programList.Profile)
+            else if (info == programList.Profile)
             {
                 return suppProfile;
             }
             //ファームウェア情報を戻す
-            else if (tgtInfo == programList.firmware)
+            else if (info == programList.firmware)
             {
                 return suppfirmware;
             }
@@ -394,8 +392,8 @@ namespace NorreRa.Env.Locale
             string strLine = null;
             // The first delimiter splits a line into key and value; the second splits the value
             // into locale entries.
-            string[] strArray1 = { XmlParam.XmlParamIO.FLD_DELIMITER0 };
-            string[] strArray3 = { XmlParam.XmlParamIO.FLD_DELIMITER1 };
+            string[] keyDelimiter = { XmlParam.XmlParamIO.FLD_DELIMITER0 };
+            string[] listDelimiter = { XmlParam.XmlParamIO.FLD_DELIMITER1 };
             StreamReader readstr = null;
 
             // ログ出力設定
@@ -460,7 +458,7 @@ namespace NorreRa.Env.Locale
                                     && strLine != "")
                                 {
                                     // 取得文字列を指定文字で文字列分割
-                                    string[] listArray = strLine.Split(strArray1,
+                                    string[] listArray = strLine.Split(keyDelimiter,
                                                         2, StringSplitOptions.RemoveEmptyEntries);
                                     // A line without a delimiter or a value adds nothing.
                                     if (listArray.Length < 2)
@@ -472,7 +470,7 @@ namespace NorreRa.Env.Locale
                                     {
                                         // 取得文字列を指定文字でインスタンス分割
 
-                                        string[] stringArray = listArray[1].Split(strArray3,
+                                        string[] stringArray = listArray[1].Split(listDelimiter,
                                                         StringSplitOptions.RemoveEmptyEntries);
                                         // A key named on several lines adds to its list; entries
                                         // are not checked for duplicates.
@@ -486,7 +484,7 @@ namespace NorreRa.Env.Locale
                                     {
                                         // 取得文字列を指定文字でインスタンス分割
 
-                                        string[] stringArray = listArray[1].Split(strArray3,
+                                        string[] stringArray = listArray[1].Split(listDelimiter,
                                                         StringSplitOptions.RemoveEmptyEntries);
                                         for (int i = 0; i < stringArray.Length; i++)
                                         {
@@ -498,7 +496,7 @@ namespace NorreRa.Env.Locale
                                     {
                                         // 取得文字列を指定文字でインスタンス分割
 
-                                        string[] stringArray = listArray[1].Split(strArray3,
+                                        string[] stringArray = listArray[1].Split(listDelimiter,
                                                         StringSplitOptions.RemoveEmptyEntries);
                                         for (int i = 0; i < stringArray.Length; i++)
                                         {
@@ -511,7 +509,7 @@ namespace NorreRa.Env.Locale
                                     {
                                         // 取得文字列を指定文字でインスタンス分割
 
-                                        string[] stringArray = listArray[1].Split(strArray3,
+                                        string[] stringArray = listArray[1].Split(listDelimiter,
                                                         StringSplitOptions.RemoveEmptyEntries);
                                         for (int i = 0; i < stringArray.Length; i++)
                                         {

@@ -253,7 +253,7 @@ namespace NorreRa.Network.WinNetworkCtrl
 		private bool isIpAdresss(string hostNameAddress)
 		{
 			// 戻り値格納変数
-			bool strReturn = false;
+			bool bReturn = false;
 
 			// A host name is the normal non-address case: it returns false without an error.
 			EllerenException oMiex = new EllerenException(ModuleName + MESID.MSID_WinPrnCtrl_isIpAdresss);
@@ -268,7 +268,7 @@ namespace NorreRa.Network.WinNetworkCtrl
 				IPAddress ipAddress;
 
 				// 戻り値にIPアドレスを格納(IPアドレス)
-				strReturn = IPAddress.TryParse(hostNameAddress, out ipAddress);
+				bReturn = IPAddress.TryParse(hostNameAddress, out ipAddress);
 			}
 			catch (EllerenException e)
 			{
@@ -285,7 +285,7 @@ namespace NorreRa.Network.WinNetworkCtrl
 				oMiex.NtLogOut(1, MSG_DEF.STR_END);
 			}
 			// False also when the input is null or not an address.
-			return strReturn;
+			return bReturn;
 		}
 
 		/// <summary>
@@ -294,9 +294,9 @@ namespace NorreRa.Network.WinNetworkCtrl
 		/// <remarks>
 		/// ホスト名からIPアドレスを取得する
 		/// </remarks>
-		/// <param name="ipAddress">ホスト名</param>
+		/// <param name="hostName">ホスト名</param>
 		/// <returns>結果(ホスト名から取得したIPアドレス)</returns>
-		private string getHostNameToIpAdress(string ipAddress)
+		private string getHostNameToIpAdress(string hostName)
 		{
 			// 戻り値格納変数
 			string strReturn = null;
@@ -304,7 +304,6 @@ namespace NorreRa.Network.WinNetworkCtrl
 			// IPアドレスの情報取得用の変数を初期化
 			IPHostEntry getIPHostEntry = null;
 
-			// The parameter named ipAddress holds a host name.
 			EllerenException oMiex = new EllerenException(ModuleName + MESID.MSID_WinPrnCtrl_getHostNameToIpAdress);
 
 			try
@@ -313,7 +312,7 @@ namespace NorreRa.Network.WinNetworkCtrl
 				oMiex.NtLogOut(1, MSG_DEF.STR_START);
 
 				// ホスト名からIPアドレス情報を取得
-				getIPHostEntry = Dns.GetHostEntry(ipAddress);
+				getIPHostEntry = Dns.GetHostEntry(hostName);
 
 				// 先頭のIPアドレスを取得
 				IPAddress ipAdu = getIPHostEntry.AddressList[0];
@@ -345,9 +344,9 @@ namespace NorreRa.Network.WinNetworkCtrl
 		/// <remarks>
 		/// IPアドレスからホスト名を取得する
 		/// </remarks>
-		/// <param name="host">IPアドレス</param>
+		/// <param name="ipAddress">IPアドレス</param>
 		/// <returns>結果(IPアドレスから取得したホスト名)</returns>
-		private string getIpAdressToHostName(string host)
+		private string getIpAdressToHostName(string ipAddress)
 		{
 			// 戻り値格納変数
 			string strReturn = null;
@@ -364,7 +363,7 @@ namespace NorreRa.Network.WinNetworkCtrl
 				oMiex.NtLogOut(1, MSG_DEF.STR_START);
 
 				// IPアドレスからホスト情報を取得
-				getIPHostEntry = Dns.GetHostEntry(host);
+				getIPHostEntry = Dns.GetHostEntry(ipAddress);
 
 				// ホスト名の取得
 				strReturn = getIPHostEntry.HostName;
