@@ -191,7 +191,7 @@ namespace NorreRa.Initialize
 					1,
 					(string)XmlParam.a.ge() ) ;
 
-				#region ₰¿◊ÿ∞…ºﬁ›ƒ◊Æßº´…ƒ²Ÿº´◊ÿ∞…º∑Ÿº´
+				#region InitParamsXmlFile
 
 				if (! InitParamsXmlFile())
 				{
@@ -204,7 +204,7 @@ namespace NorreRa.Initialize
 
 				#endregion
 
-				#region ™€ÿ∞…º∑Ÿº´
+				#region InitProductsFilePath
 				if (! InitProductsFilePath())
 				{
 					ellerenLogEx.SetParameter( 
@@ -215,13 +215,13 @@ namespace NorreRa.Initialize
 				}
 				#endregion
 
-				#region ¬º™≈º«æ„º…º‚ƺΩ√œÆƺŒß◊÷ݺØÐ⁄º—∆≈ÆºŒ £∆◊ÿ∞…º∑Ÿº´
+				#region InitRegFileTask
 
 				InitRegFileTask();
 
 				#endregion 
 
-				#region ”═◊ÿ º∑Ÿº´
+				#region Initialize3
 
                 // Subclass hook; the base always succeeds.
                 if (!Initialize3())
@@ -354,12 +354,12 @@ namespace NorreRa.Initialize
 
 			try
 			{
-				// †“◊«≈˝ÿºΩÁºﬁºŒº√º–كº´
+				// Path of the property file
 				propFilePath
 					= string.Format( (string)XmlParam.a.mq(),
 					InitData.Instance.GaltenexProductsPath );
 
-				// ߶Œ±◊ŸƺÄ≈˝ÿºΩÁºﬁºØÀ◊ÿ∞…º∑Ÿº´
+				// Path of the personal property file
 				propPersonalFilePath = string.Format( 
 					(string)XmlParam.a.mr(), 
 					InitData.Instance.GaltenexProductsPath );
@@ -387,13 +387,13 @@ namespace NorreRa.Initialize
 					}
 				}
 
-				// ߶Œ±◊Ÿ≈˝ÿºΩÁºﬁºØÀ●«≈˝ÿºΩÁºﬁºŒº√º–كº´Àßºø◊ «≈˝ÿºΩÁºﬁºŒÞ›ÞŸºØÀΩ√˾á»⁄º´
+				// The personal property file is deleted
 				if( File.Exists(propPersonalFilePath) == true )
 				{
 					File.Delete( propPersonalFilePath ) ;
 				}
 
-				// SearchPath¿◊ÿ∞…ºﬁ›ƒ◊Æßº´…ƒ²Ÿº´◊ÿ∞…º∑Ÿº´
+				// SearchPath: read from the local machine
 				StringBuilder czSearch = new StringBuilder(ComConst.AbComConst.REG_MAX_KEY_SIZE);
 				RegFileAccess regAccess = new RegFileAccess();
 
@@ -406,7 +406,7 @@ namespace NorreRa.Initialize
 								czSearch )
 								== ComConst.AbComConst.NT_SUCCESS)
 				{
-					// SearchPath¿◊ÿ∞…º∑Ÿº´ºŒ˜æ◊«º∑Ÿº´ºﬂÞ›⁄º¸ºÚ≈ˆ·ΩÆºƒº≤º‚≥«Æßºø 
+					// SearchPath: written to the users' settings text file
 					regAccess.SetSzEntry(
 										ComConst.AbComConst.RLP_ADMIN_CHECK_USERS, 
 										ComConst.AbComConst.REG_LOCAL_MACHINE,
@@ -447,13 +447,13 @@ namespace NorreRa.Initialize
 
 			try
 			{
-				// RLP-PrintQueueØÀÆ◊œ«º∑Ÿº´Œ˜æ◊≈◊«º¨◊
+				// Records of this machine and of the RLP print queue
 				PropResourceIO propRes = new PropResourceIO();
 				propRes.SetupPropCopyCat();
 				propRes.SetupPropRipPrn(
 										InitData.Instance.RegRLP
 										);
-				// RLP-ØÀÆ◊œ«º∑Ÿº´Œ˜æ◊‘Œ≈◊«º¨◊
+				// RLP cut records
 				propRes.SetupPropRipCut(
 										InitData.Instance.RegRLP
 										);

@@ -42,10 +42,10 @@ namespace NorreRa.XmlParam
 			this.regkey = regkey;
 		}
 
-        #region XmlParamIOManager_private_method܀Ž
+        #region XmlParamIOManager_private_method
 
 
-		#region ࡉ◊œÅάŸø
+		#region XmlParamIORead
 
 		/// <summary>
 		/// Returns RET_XMLPM_NOTFILE when the file is absent, RET_XMLPM_SUCCESS after a full read,
@@ -68,7 +68,7 @@ namespace NorreRa.XmlParam
 				ellerenLogEx.NtLogOut(1,
 					(string)a.ge());
 
-				#region ࡇ◊œÅάŸš«√㽬₱
+				#region File existence check
 				if (!System.IO.File.Exists(pr_xmlData.propFilePath))
 				{
 					ret = ComConst.AbComConst.RET_XMLPM_NOTFILE;
