@@ -37,7 +37,6 @@ namespace NorreRa.Properties.Resource {
 		public bool CheckWinInfo() {
 			int iSecKeyCode01 = AbComConst.NT_SEC_KEY_CODE_G;
 			int iSecKeyCode02 = AbComConst.NT_SEC_KEY_CODE_H;
-			int iResSize = AbComConst.RES_MAX_SIZE;
 
 			bool isRes = false;
 
@@ -45,7 +44,7 @@ namespace NorreRa.Properties.Resource {
 
 			try {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
 
 				/* コード生成 */
 				CodeCtrl.CreateCodeNumber(AbComConst.NT_SEC_KEY_CREATE_WIN, ref iSecKeyCode01, ref iSecKeyCode02);
@@ -71,7 +70,7 @@ namespace NorreRa.Properties.Resource {
 				ex.NtErrOutWithDialog();
 			} finally {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
 			}
 
 			return isRes;
@@ -83,7 +82,6 @@ namespace NorreRa.Properties.Resource {
 		public bool CheckEllerenEnvInfo() {
 			int iSecKeyCode01 = AbComConst.NT_SEC_KEY_CODE_G;
 			int iSecKeyCode02 = AbComConst.NT_SEC_KEY_CODE_H;
-			int iResSize = AbComConst.RES_MAX_SIZE;
 
 			bool isRes = false;
 
@@ -91,7 +89,7 @@ namespace NorreRa.Properties.Resource {
 
 			try {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
 
 				/* コード生成 */
 				CodeCtrl.CreateCodeNumber(AbComConst.NT_SEC_KEY_CREATE_WIN, ref iSecKeyCode01, ref iSecKeyCode02);
@@ -115,7 +113,7 @@ namespace NorreRa.Properties.Resource {
 				ex.NtErrOutWithDialog();
 			} finally {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
 			}
 
 			return isRes;
@@ -135,7 +133,7 @@ namespace NorreRa.Properties.Resource {
 
 			try {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
 
 				/* コード生成 */
 				CodeCtrl.CreateCodeNumber(AbComConst.NT_SEC_KEY_CREATE_WIN, ref iSecKeyCode01, ref iSecKeyCode02);
@@ -161,7 +159,7 @@ namespace NorreRa.Properties.Resource {
 				// earlier values.
 				if (iRes != AbComConst.NT_SUCCESS) {
 					/* 自機能の例外情報セット */
-					ex.SetParameter((int)EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info10);
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info10);
 					// This throw is caught by the EllerenException handler below, which reports it in
 					// the mode set just above; the method then returns false.
 					throw ex;
@@ -177,7 +175,7 @@ namespace NorreRa.Properties.Resource {
 				PropResource.propCopyCat.propCancelKey= sbCancelKey.ToString();				/* 解除キー */
 				PropResource.propCopyCat.propLocaleID= sbLocaleID.ToString();				/* ロケール情報 */
 				// Logs the locale value read, as well as storing it.
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, sbLocaleID.ToString());
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, sbLocaleID.ToString());
 				PropResource.propCopyCat.propUsageDate= sbUsageData.ToString();				/* 使用開始日 */
 				PropResource.propCopyCat.propFormatVersion= sbFormatVersion.ToString();		/* Format version */
 
@@ -194,7 +192,7 @@ namespace NorreRa.Properties.Resource {
 				ex.NtErrOutWithDialog();
 			} finally {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
 			}
 
 			return isRes;
@@ -216,7 +214,7 @@ namespace NorreRa.Properties.Resource {
 
 			try {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
 
 				/* コード生成 */
 				CodeCtrl.CreateCodeNumber(AbComConst.NT_SEC_KEY_CREATE_PRN, ref iSecKeyCode01, ref iSecKeyCode02);
@@ -238,7 +236,7 @@ namespace NorreRa.Properties.Resource {
 				// On failure no propRipPrn field is changed.
 				if (iRes != AbComConst.NT_SUCCESS) {
 					/* 自機能の例外情報セット */
-					ex.SetParameter((int)EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info06);
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info06);
 					throw ex;
 				}
 
@@ -264,7 +262,7 @@ namespace NorreRa.Properties.Resource {
 				ex.NtErrOutWithDialog();
 			} finally {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
 			}
 
 			return isRes;
@@ -284,7 +282,7 @@ namespace NorreRa.Properties.Resource {
 
 			try {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
 
 				/* regkey情報取得 */
 				StringBuilder sbKey = new StringBuilder(AbComConst.REG_MAX_KEY_SIZE);
@@ -293,7 +291,7 @@ namespace NorreRa.Properties.Resource {
 				int iRegRes = NtComDllCtrl.GetSzEntry(AbComConst.REG_LOCAL_MACHINE, regkey, AbComConst.REG_KEY_BINDIR, sbKey);
 				if (iRegRes != AbComConst.NT_SUCCESS) {
 					/* 自機能の例外情報セット */
-					ex.SetParameter((int)EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info07);
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info07);
 					throw ex;
 				}
 
@@ -309,7 +307,7 @@ namespace NorreRa.Properties.Resource {
 				// uses Info07.
 				if (iRes != AbComConst.NT_SUCCESS) {
 					/* 自機能の例外情報セット */
-					ex.SetParameter((int)EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info08);
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info08);
 					throw ex;
 				}
 
@@ -329,7 +327,7 @@ namespace NorreRa.Properties.Resource {
 				ex.NtErrOutWithDialog();
 			} finally {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
 			}
 
 			return isRes;
@@ -348,7 +346,7 @@ namespace NorreRa.Properties.Resource {
 
 			try {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
 
 				/* コード生成 */
 				CodeCtrl.CreateCodeNumber(AbComConst.NT_SEC_KEY_CREATE_WIN, ref iSecKeyCode01, ref iSecKeyCode02);
@@ -375,7 +373,7 @@ namespace NorreRa.Properties.Resource {
 				// failure itself is reported here and not rethrown.
 				if (iRes != AbComConst.NT_SUCCESS) {
 					/* 自機能の例外情報セット */
-					ex.SetParameter((int)EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info04);
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info04);
 					throw ex;
 				}
 
@@ -392,7 +390,7 @@ namespace NorreRa.Properties.Resource {
 				ex.NtErrOutWithDialog();
 			} finally {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
 			}
 
 			return isRes;
@@ -411,7 +409,7 @@ namespace NorreRa.Properties.Resource {
 
 			try {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
 
 				/* コード生成 */
 				CodeCtrl.CreateCodeNumber(AbComConst.NT_SEC_KEY_CREATE_PRN, ref iSecKeyCode01, ref iSecKeyCode02);
@@ -432,7 +430,7 @@ namespace NorreRa.Properties.Resource {
 
 				if (iRes != AbComConst.NT_SUCCESS) {
 					/* 自機能の例外情報セット */
-					ex.SetParameter((int)EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info03);
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info03);
 					throw ex;
 				}
 
@@ -449,7 +447,7 @@ namespace NorreRa.Properties.Resource {
 				ex.NtErrOutWithDialog();
 			} finally {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
 			}
 
 			return isRes;
@@ -468,14 +466,14 @@ namespace NorreRa.Properties.Resource {
 
 			try {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
 
 				/* regkey情報取得 */
 				StringBuilder sbKey = new StringBuilder(AbComConst.REG_MAX_KEY_SIZE);
 				int iRegRes = NtComDllCtrl.GetSzEntry(AbComConst.REG_LOCAL_MACHINE, regkey, AbComConst.REG_KEY_BINDIR, sbKey);
 				if (iRegRes != AbComConst.NT_SUCCESS) {
 					/* 自機能の例外情報セット */
-					ex.SetParameter((int)EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info07);
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info07);
 					throw ex;
 				}
 
@@ -489,7 +487,7 @@ namespace NorreRa.Properties.Resource {
 				int iRes = NtComDllCtrl.SetCutInfo(iSecKeyCode01, iSecKeyCode02, sbKey.ToString(), sCancelKey, sFormatVersion);
 				if (iRes != AbComConst.NT_SUCCESS) {
 					/* 自機能の例外情報セット */
-					ex.SetParameter((int)EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info02);
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info02);
 					throw ex;
 				}
 
@@ -506,7 +504,7 @@ namespace NorreRa.Properties.Resource {
 				ex.NtErrOutWithDialog();
 			} finally {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
 			}
 
 			return isRes;
@@ -526,7 +524,7 @@ namespace NorreRa.Properties.Resource {
 
 			try {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_S);
 
 				/* コード生成 */
 				CodeCtrl.CreateCodeNumber(AbComConst.NT_SEC_KEY_CREATE_WIN, ref iSecKeyCode01, ref iSecKeyCode02);
@@ -550,7 +548,7 @@ namespace NorreRa.Properties.Resource {
 				// SetupPropCopyCat survives.
 				if (iRes != AbComConst.NT_SUCCESS) {
 					/* 自機能の例外情報セット */
-					ex.SetParameter((int)EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info09);
+					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, ParamKey.C_MSG_PROP_RES_Info09);
 					throw ex;
 				}
 
@@ -564,7 +562,7 @@ namespace NorreRa.Properties.Resource {
 				PropResource.propCopyCat.propCancelKey= sbCancelKey.ToString();				/* 解除キー */
 				PropResource.propCopyCat.propLocaleID= sbLocaleID.ToString();				/* ロケール情報 */
 				// Logs the locale value read here, as SetupPropCopyCat does.
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, sbLocaleID.ToString());
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, sbLocaleID.ToString());
 				PropResource.propCopyCat.propUsageDate= sbUsageData.ToString();				/* 使用開始日 */
 				PropResource.propCopyCat.propFormatVersion= sbFormatVersion.ToString();		/* Format version */
 
@@ -581,7 +579,7 @@ namespace NorreRa.Properties.Resource {
 				ex.NtErrOutWithDialog();
 			} finally {
 				/* Method ログ出力 */
-				ex.NtLogOut((int)AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
+				ex.NtLogOut(AbComConst.LOG_MODE_OUT, ParamKey.C_LIT_LOG_METHOD_E);
 			}
 
 			return isRes;

@@ -191,21 +191,14 @@ namespace NorreRa.XmlParam.EllerenProxy
 		private void SetDefaultParams() {
 
 			//--- 初期値をハッシュテーブルに格納 ---
-			string choice	= sCurrentVersion;
 			// The use and account flags both start with the same initial value.
-			string on		= (string)a.ia();
-			string blank	= "";
-			string p		= (string)a.tb();
-			string accountOn	= (string)a.ia();
-			string log		= "";
-			string l		= "";
-			hElementData.Add(AbXmlParam.STRING_ATTR_VER,	choice);
-			hElementData.Add(use,			on);
-			hElementData.Add(address,		blank);
-			hElementData.Add(port,			p);
-			hElementData.Add(account,		accountOn);
-			hElementData.Add(user,			log);
-			hElementData.Add(password,		l);
+			hElementData.Add(AbXmlParam.STRING_ATTR_VER,	sCurrentVersion);
+			hElementData.Add(use,			a.ia());
+			hElementData.Add(address,		"");
+			hElementData.Add(port,			a.tb());
+			hElementData.Add(account,		a.ia());
+			hElementData.Add(user,			"");
+			hElementData.Add(password,		"");
 		}
 
 

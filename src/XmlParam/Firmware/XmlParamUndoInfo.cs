@@ -288,60 +288,22 @@ namespace NorreRa.XmlParam.Firmware
         private void ArraySetUp()
         {
 
-            //undofile ver
-            String TmpVer = sCurrentVersion;
-            //FN工程表
-            String STmpStepInfo = null;
-
-            //FNファーム
-            String STmpROMName = null;
-
-            //FNパラメータ
-            String STmpPRMName = null;
-
-            //FNパッチパラメータ
-            String STmpPARMName = null;
-
-            //STime アクセス時間
-            String STmpSendROMTime = null;
-
-            //SSet送信時間
-            String STmpUpdateROMTime = null;
-
-            //SSet送信時間
-            String STmpSendPARMTime = null;
-
-            //STime アクセス時間
-            String STmpDateTime = null;
-
-            //SSet送信時間
-            String STmpSendPRMTime = null;
-
-            //STime アクセス時間
-            String STmpLastPRMTimer = null;
-
-            //STime アクセス時間
-            String STmpLastPRMFilePath = null;
-
-
             //　配列要素を取得
-            hElementData.Add(STRING_ATTR_VER, TmpVer);
-            // Every temporary value except TmpVer is null, so after setup only the version
-            // attribute holds a value; all undo keys exist with null entries.
-            hElementData.Add(STRING_UNDO_VERSION, STmpStepInfo);
-            hElementData.Add(STRING_UNDO_STEPINFO, STmpROMName);
-            hElementData.Add(STRING_UNDO_FNAME_ROMFILEPATH, STmpPRMName);
-            hElementData.Add(STRING_UNDO_FNAME_PRMFILEPATH, STmpPARMName);
-            hElementData.Add(STRING_UNDO_FNAME_PARMFILEPATH, STmpSendROMTime);
-            hElementData.Add(STRING_UNDO_SENDROM_TIMESTAMP, STmpUpdateROMTime);
-            hElementData.Add(STRING_UNDO_UPDATEROM_TIMESTAMP, STmpSendPARMTime);
-            hElementData.Add(STRING_UNDO_SENDPARM_TIMESTAMP, STmpDateTime);
-            hElementData.Add(STRING_UNDO_DATETIME, STmpSendPRMTime);
-            hElementData.Add(STRING_UNDO_SENDPRM_TIMESTAMP, STmpLastPRMTimer);
-            hElementData.Add(STRING_UNDO_LASTPRMTIME_TIMESTAMP, STmpLastPRMFilePath);
-            // The last two keys both receive STmpLastPRMFilePath, which is null, so both start
-            // empty.
-            hElementData.Add(STRING_UNDO_LASTPRMFILEPATH, STmpLastPRMFilePath);
+            hElementData.Add(STRING_ATTR_VER, sCurrentVersion);
+            // Only the version attribute holds a value after setup; all undo keys exist with null
+            // entries.
+            hElementData.Add(STRING_UNDO_VERSION, null);
+            hElementData.Add(STRING_UNDO_STEPINFO, null);
+            hElementData.Add(STRING_UNDO_FNAME_ROMFILEPATH, null);
+            hElementData.Add(STRING_UNDO_FNAME_PRMFILEPATH, null);
+            hElementData.Add(STRING_UNDO_FNAME_PARMFILEPATH, null);
+            hElementData.Add(STRING_UNDO_SENDROM_TIMESTAMP, null);
+            hElementData.Add(STRING_UNDO_UPDATEROM_TIMESTAMP, null);
+            hElementData.Add(STRING_UNDO_SENDPARM_TIMESTAMP, null);
+            hElementData.Add(STRING_UNDO_DATETIME, null);
+            hElementData.Add(STRING_UNDO_SENDPRM_TIMESTAMP, null);
+            hElementData.Add(STRING_UNDO_LASTPRMTIME_TIMESTAMP, null);
+            hElementData.Add(STRING_UNDO_LASTPRMFILEPATH, null);
         }
     }
 }
