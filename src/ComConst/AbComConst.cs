@@ -9,27 +9,27 @@ public abstract class AbComConst
 	/// <summary>
 	/// コード化キー暗号キー(for パラメータ通信)
 	/// </summary>
-	public static String CODE_SEED_KEY1	= (String) NorreRa.XmlParam.StringPool.ReadTextAt5456Len28();
+	public static String CODE_SEED_KEY1	= NorreRa.XmlParam.StringPool.ReadTextAt5456Len28();
     /// <summary>
     /// コード化キー暗号IV(for パラメータ通信)
     /// </summary>
-    public static String CODE_SEED_IV1  = (String)NorreRa.XmlParam.StringPool.ReadTextAt2328Len20();
+    public static String CODE_SEED_IV1  = NorreRa.XmlParam.StringPool.ReadTextAt2328Len20();
     /// <summary>
     /// コード化キー暗号キー(for Logのkey&amp;iv)
     /// </summary>
-    public static String CODE_SEED_KEY2 = (String)NorreRa.XmlParam.StringPool.ReadTextAt1858Len28();
+    public static String CODE_SEED_KEY2 = NorreRa.XmlParam.StringPool.ReadTextAt1858Len28();
     /// <summary>
     /// コード化キー暗号IV(Logのkey&amp;iv)
     /// </summary>
-    public static String CODE_SEED_IV2	= (String) NorreRa.XmlParam.StringPool.ReadTextAt4090Len20();
+    public static String CODE_SEED_IV2	= NorreRa.XmlParam.StringPool.ReadTextAt4090Len20();
     /// <summary>
     /// コード化キー暗号キー(logのパラメータ)
     /// </summary>
-    public static String CODE_SEED_KEY3 = (String)NorreRa.XmlParam.StringPool.ReadTextAt924Len28();
+    public static String CODE_SEED_KEY3 = NorreRa.XmlParam.StringPool.ReadTextAt924Len28();
     /// <summary>
     /// コード化キー暗号IV(logのパラメータ)
     /// </summary>
-    public static String CODE_SEED_IV3	= (String) NorreRa.XmlParam.StringPool.ReadTextAt402Len20();
+    public static String CODE_SEED_IV3	= NorreRa.XmlParam.StringPool.ReadTextAt402Len20();
     /// <summary>
 	/// 暗号化モード(1:NW)
 	/// </summary>
@@ -53,19 +53,19 @@ public abstract class AbComConst
 	/// <summary>
 	/// ユーザ名(初回アクセス時)
 	/// </summary>
-    public static String BASE_AUTH_USER1 = (String)NorreRa.XmlParam.StringPool.ReadTextAt144Len22();
+    public static String BASE_AUTH_USER1 = NorreRa.XmlParam.StringPool.ReadTextAt144Len22();
     /// <summary>
     /// ユーザ名(2回目～アクセス時)
     /// </summary>
-    public static String BASE_AUTH_USER2 = (String)NorreRa.XmlParam.StringPool.ReadTextAt4350Len26();
+    public static String BASE_AUTH_USER2 = NorreRa.XmlParam.StringPool.ReadTextAt4350Len26();
     /// <summary>
     /// パスワード(初回)
     /// </summary>
-    public static String BASE_AUTH_PASSWD1 = (String)NorreRa.XmlParam.StringPool.ReadTextAt5896Len22();
+    public static String BASE_AUTH_PASSWD1 = NorreRa.XmlParam.StringPool.ReadTextAt5896Len22();
     /// <summary>
     /// パスワード(２回目～)
     /// </summary>
-    public static String BASE_AUTH_PASSWD2 = (String)NorreRa.XmlParam.StringPool.ReadTextAt8656Len26();
+    public static String BASE_AUTH_PASSWD2 = NorreRa.XmlParam.StringPool.ReadTextAt8656Len26();
     ///////////////////////////////////////
 	// 共通定義
 	///////////////////////////////////////
@@ -160,11 +160,11 @@ public abstract class AbComConst
 	/// <summary>
 	/// カットプリント用デル名称
 	/// </summary>
-	public static string ZENRAVIK_CUTDLL_NAME1 = (String)NorreRa.XmlParam.StringPool.ReadTextAt8178Len6();
+	public static string ZENRAVIK_CUTDLL_NAME1 = NorreRa.XmlParam.StringPool.ReadTextAt8178Len6();
     /// <summary>
 	/// カットプリント用デル名称
 	/// </summary>
-	public static string ZENRAVIK_PRNDLL_NAME1 = (String)NorreRa.XmlParam.StringPool.ReadTextAt8178Len6();
+	public static string ZENRAVIK_PRNDLL_NAME1 = NorreRa.XmlParam.StringPool.ReadTextAt8178Len6();
     /// <summary>
 	/// レジストリ接続先CURRENT_USER
 	/// </summary>
@@ -179,64 +179,64 @@ public abstract class AbComConst
 	/// <summary>
 	/// インストールパスキー
 	/// </summary>
-	public static string REG_KEY_INSTALLDIR		= (String) NorreRa.XmlParam.StringPool.ReadTextAt594Len20();
+	public static string REG_KEY_INSTALLDIR		= NorreRa.XmlParam.StringPool.ReadTextAt594Len20();
     /// <summary>
     /// バイナリパスキー
     /// </summary>
-    public static string REG_KEY_BINDIR = (String)NorreRa.XmlParam.StringPool.ReadTextAt8034Len12();
+    public static string REG_KEY_BINDIR = NorreRa.XmlParam.StringPool.ReadTextAt8034Len12();
     /// <summary>
     /// ROOTのパスのキー
     /// </summary>
-    public static string REG_KEY_ROOT = (String)NorreRa.XmlParam.StringPool.ReadTextAt7560Len32();
+    public static string REG_KEY_ROOT = NorreRa.XmlParam.StringPool.ReadTextAt7560Len32();
     /// <summary>
     /// デフォルトのrlpキー
     /// </summary>
-    public static string REG_KEY_DEF_RLP = (String)NorreRa.XmlParam.StringPool.ReadTextAt7080Len26();
+    public static string REG_KEY_DEF_RLP = NorreRa.XmlParam.StringPool.ReadTextAt7080Len26();
     /// <summary>
     /// デフォルトWebClientキー
     /// </summary>
-    public static string REG_KEY_DEF_WEB = (String)NorreRa.XmlParam.StringPool.ReadTextAt2430Len8();
+    public static string REG_KEY_DEF_WEB = NorreRa.XmlParam.StringPool.ReadTextAt2430Len8();
     /// <summary>
     /// デフォルトFW-Upソフトウエアキー
     /// </summary>
-    public static string REG_KEY_DEF_FWUP = (String)NorreRa.XmlParam.StringPool.ReadTextAt2520Len16();
+    public static string REG_KEY_DEF_FWUP = NorreRa.XmlParam.StringPool.ReadTextAt2520Len16();
     /// <summary>
 	/// 更新一時パスキー
 	/// </summary>
-	public static string REG_KEY_UPDATE_TMP		= (String) NorreRa.XmlParam.StringPool.ReadTextAt8096Len52();
+	public static string REG_KEY_UPDATE_TMP		= NorreRa.XmlParam.StringPool.ReadTextAt8096Len52();
 	/// <summary>
 	/// 更新バイナリパスキー
 	/// </summary>
-	public static string REG_KEY_UPDATE_BINDIR	= (String) NorreRa.XmlParam.StringPool.ReadTextAt8034Len12();
+	public static string REG_KEY_UPDATE_BINDIR	= NorreRa.XmlParam.StringPool.ReadTextAt8034Len12();
 	/// <summary>
 	/// 更新MIWSパスキー
 	/// </summary>
-	public static string REG_KEY_ELLEREN_SETTING	= (String) NorreRa.XmlParam.StringPool.ReadTextAt4940Len22();
+	public static string REG_KEY_ELLEREN_SETTING	= NorreRa.XmlParam.StringPool.ReadTextAt4940Len22();
     /// <summary>
     /// RIPバージョンキー
     /// </summary>
-    public static string REG_KEY_RIP_VERSION = (String)NorreRa.XmlParam.StringPool.ReadTextAt4536Len28();
+    public static string REG_KEY_RIP_VERSION = NorreRa.XmlParam.StringPool.ReadTextAt4536Len28();
     /// <summary>
     /// プロファイル
     /// </summary>
-    public static string REG_KEY_PROFILE = (String)NorreRa.XmlParam.StringPool.ReadTextAt6066Len20();
+    public static string REG_KEY_PROFILE = NorreRa.XmlParam.StringPool.ReadTextAt6066Len20();
     /// <summary>
     /// プロファイルサーチ
     /// </summary>
-    public static string REG_KEY_PROFILE_SEARCH = (String)NorreRa.XmlParam.StringPool.ReadTextAt3728Len20();
+    public static string REG_KEY_PROFILE_SEARCH = NorreRa.XmlParam.StringPool.ReadTextAt3728Len20();
     /// <summary>
     /// fwup インストールモード
     /// </summary>
-    public static string REG_KEY_FWUP_INSTALLMODE = (String)NorreRa.XmlParam.StringPool.ReadTextAt3084Len22();
+    public static string REG_KEY_FWUP_INSTALLMODE = NorreRa.XmlParam.StringPool.ReadTextAt3084Len22();
 
 	/// <summary>
 	/// fwup インストールモード(WithRLP)
 	/// </summary>
-    public static string REG_KEY_FWUP_WITH_RLP = (String)NorreRa.XmlParam.StringPool.ReadTextAt2394Len24();
+    public static string REG_KEY_FWUP_WITH_RLP = NorreRa.XmlParam.StringPool.ReadTextAt2394Len24();
     /// <summary>
     /// インストールモードキー
     /// </summary>
-    public static string REG_KEY_INSTALLMODE = (String)NorreRa.XmlParam.StringPool.ReadTextAt3084Len22();
+    public static string REG_KEY_INSTALLMODE = NorreRa.XmlParam.StringPool.ReadTextAt3084Len22();
 
 	/// <summary>
 	/// fwup インストールモード(1:STANDALONE)
@@ -253,11 +253,11 @@ public abstract class AbComConst
 	/// <summary>
 	/// カットプリント用デル名称
 	/// </summary>
-	public static string ZENRAVIK_CUTDLL_NAME2 = (String)NorreRa.XmlParam.StringPool.ReadTextAt342Len6();
+	public static string ZENRAVIK_CUTDLL_NAME2 = NorreRa.XmlParam.StringPool.ReadTextAt342Len6();
     /// <summary>
 	/// カットプリント用デル名称
 	/// </summary>
-	public static string ZENRAVIK_PRNDLL_NAME2 = (String)NorreRa.XmlParam.StringPool.ReadTextAt342Len6();
+	public static string ZENRAVIK_PRNDLL_NAME2 = NorreRa.XmlParam.StringPool.ReadTextAt342Len6();
     /// <summary>
 	/// パラメータ領域編集成功
 	/// </summary>
@@ -273,7 +273,7 @@ public abstract class AbComConst
 	/// <summary>
 	/// PROXYファイル
 	/// </summary>
-	public static String PARAM_PROXY_FILE	= (String) NorreRa.XmlParam.StringPool.ReadTextAt7960Len44();
+	public static String PARAM_PROXY_FILE	= NorreRa.XmlParam.StringPool.ReadTextAt7960Len44();
     ///////////////////////////////////////
 	// ライセンス状態
 	///////////////////////////////////////
@@ -323,11 +323,11 @@ public abstract class AbComConst
 	/// <summary>
 	/// カットプリント用デル名称
 	/// </summary>
-	public static string ZENRAVIK_CUTDLL_NAME3 = (String)NorreRa.XmlParam.StringPool.ReadTextAt796Len6();
+	public static string ZENRAVIK_CUTDLL_NAME3 = NorreRa.XmlParam.StringPool.ReadTextAt796Len6();
     /// <summary>
 	/// プリント用デル名称
 	/// </summary>
-	public static string ZENRAVIK_PRNDLL_NAME3 = (String)NorreRa.XmlParam.StringPool.ReadTextAt348Len6();
+	public static string ZENRAVIK_PRNDLL_NAME3 = NorreRa.XmlParam.StringPool.ReadTextAt348Len6();
     ///////////////////////////////////////
 	// ライセンス情報
 	///////////////////////////////////////
@@ -380,76 +380,76 @@ public abstract class AbComConst
 	/// <summary>
 	/// カットプリント用デル名称
 	/// </summary>
-	public static string ZENRAVIK_CUTDLL_NAME4 = (String)NorreRa.XmlParam.StringPool.ReadTextAt2088Len8();
+	public static string ZENRAVIK_CUTDLL_NAME4 = NorreRa.XmlParam.StringPool.ReadTextAt2088Len8();
     /// <summary>
 	/// プリント用デル名称
 	/// </summary>
-	public static string ZENRAVIK_PRNDLL_NAME4 = (String)NorreRa.XmlParam.StringPool.ReadTextAt2088Len8();
+	public static string ZENRAVIK_PRNDLL_NAME4 = NorreRa.XmlParam.StringPool.ReadTextAt2088Len8();
     // 更新処理
 	/// <summary>
 	/// 更新ファイル名称対応キー
 	/// </summary>
-	public static String UPDATE_FILE_NAME_KEY	= (String) NorreRa.XmlParam.StringPool.ReadTextAt5484Len26();
+	public static String UPDATE_FILE_NAME_KEY	= NorreRa.XmlParam.StringPool.ReadTextAt5484Len26();
 	/// <summary>
 	/// 更新プロファイル名称対応キー
 	/// </summary>
-	public static String UPDATE_PROFILE_NAME_KEY	= (String) NorreRa.XmlParam.StringPool.ReadTextAt3340Len26();
+	public static String UPDATE_PROFILE_NAME_KEY	= NorreRa.XmlParam.StringPool.ReadTextAt3340Len26();
 	/// <summary>
 	/// 対象ファイル名称拡張
 	/// </summary>
-	public static String UPDATE_FILE_NAME_EXTENSION	= (String) NorreRa.XmlParam.StringPool.ReadTextAt784Len12();
+	public static String UPDATE_FILE_NAME_EXTENSION	= NorreRa.XmlParam.StringPool.ReadTextAt784Len12();
 	/// <summary>
 	/// プログラムフォルダ
 	/// </summary>
-	public static String PROGRAM_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt662Len16();
+	public static String PROGRAM_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt662Len16();
     /// <summary>
 	/// プロファイルフォルダ
 	/// </summary>
-	public static String PROFILE_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt278Len16();
+	public static String PROFILE_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt278Len16();
     /// <summary>
 	/// ファームウエアフォルダ
 	/// </summary>
-	public static String FIRMWARE_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt118Len18();
+	public static String FIRMWARE_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt118Len18();
     /// <summary>
 	/// バックアップフォルダ
 	/// </summary>
-	public static String BACKUP_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt2920Len14();
+	public static String BACKUP_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt2920Len14();
     /// <summary>
 	/// ダウンロード対象格納フォルダ
 	/// </summary>
-	public static String DOWNLOAD_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt766Len18();
+	public static String DOWNLOAD_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt766Len18();
     /// <summary>
 	/// 保存フォルダ
 	/// </summary>
-	public static String SAVE_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt8934Len10();
+	public static String SAVE_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt8934Len10();
     /// <summary>
 	/// テンポラリフォルダ
 	/// </summary>
-	public static String TMP_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt232Len8();
+	public static String TMP_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt232Len8();
     /// <summary>
 	/// ログフォルダ
 	/// </summary>
-	public static String LOG_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt8530Len8();
+	public static String LOG_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt8530Len8();
     /// <summary>
 	/// ロムフォルダ
 	/// </summary>
-	public static String ROM_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt0Len8();
+	public static String ROM_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt0Len8();
     /// <summary>
 	/// プリントフォルダ
 	/// </summary>
-	public static String PRM_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt8184Len8();
+	public static String PRM_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt8184Len8();
     /// <summary>
 	/// アップパラメータフォルダ
 	/// </summary>
-	public static String UPPARM_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt8070Len14();
+	public static String UPPARM_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt8070Len14();
     /// <summary>
 	/// アンドゥパラメータフォルダ
 	/// </summary>
-	public static String UNDOPARM_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt4110Len18();
+	public static String UNDOPARM_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt4110Len18();
     /// <summary>
 	/// アンドゥフォルダ
 	/// </summary>
-	public static String UNDO_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt1736Len10();
+	public static String UNDO_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt1736Len10();
 	/// <summary>
 	/// ダウンロード対象プロファイル格納フォルダ名
 	/// </summary>
@@ -468,19 +468,19 @@ public abstract class AbComConst
 	/// <summary>
 	/// テンポラリフォルダ(携帯)
 	/// </summary>
-	public static String TEMP_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt232Len8();
+	public static String TEMP_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt232Len8();
     /// <summary>
 	/// テンポラリ解凍フォルダ
 	/// </summary>
-	public static String UNZIP_TEMP_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt8538Len18();
+	public static String UNZIP_TEMP_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt8538Len18();
     /// <summary>
 	/// テンポラリ解凍フォルダ（プログラムとファームウエア用）
 	/// </summary>
-	public static String UNZIP_TEMP_FOLDER_FIRM_PROG	= (String) NorreRa.XmlParam.StringPool.ReadTextAt6774Len30();
+	public static String UNZIP_TEMP_FOLDER_FIRM_PROG	= NorreRa.XmlParam.StringPool.ReadTextAt6774Len30();
     /// <summary>
 	/// テンポラリ解凍フォルダ（ファームウエア用）
 	/// </summary>
-	public static String UNZIP_TEMP_FOLDER_FIRM	= (String) NorreRa.XmlParam.StringPool.ReadTextAt6256Len20();
+	public static String UNZIP_TEMP_FOLDER_FIRM	= NorreRa.XmlParam.StringPool.ReadTextAt6256Len20();
     /// <summary>
 	/// バックアッププログラム格納フォルダ名
 	/// </summary>
@@ -492,101 +492,101 @@ public abstract class AbComConst
 	/// <summary>
 	/// プロファイルMDBファイル名
 	/// </summary>
-	public static String PROFILE_MDB_NAME	= (String) NorreRa.XmlParam.StringPool.ReadTextAt8556Len22();
+	public static String PROFILE_MDB_NAME	= NorreRa.XmlParam.StringPool.ReadTextAt8556Len22();
     /// <summary>
 	/// プロファイル配置フォルダ名
 	/// </summary>
-	public static String PRINTER_FOLDER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt2640Len14();
+	public static String PRINTER_FOLDER	= NorreRa.XmlParam.StringPool.ReadTextAt2640Len14();
     /// <summary>
 	/// プロファイルインストールリストファイル名
 	/// </summary>
-	public static String PROFILE_INSTALL_LIST	= (String) NorreRa.XmlParam.StringPool.ReadTextAt6554Len44();
+	public static String PROFILE_INSTALL_LIST	= NorreRa.XmlParam.StringPool.ReadTextAt6554Len44();
     /// <summary>
 	/// コンバーターLOGファイル名称
 	/// </summary>
-	public static String CONVERTERLOG_FILE_NAME	= (String) NorreRa.XmlParam.StringPool.ReadTextAt8250Len24();
+	public static String CONVERTERLOG_FILE_NAME	= NorreRa.XmlParam.StringPool.ReadTextAt8250Len24();
     /// <summary>
 	/// InkType ディスチャージ
 	/// </summary>
-	public static String INKTYPE_DISCHARGE	= (String) NorreRa.XmlParam.StringPool.ReadTextAt3766Len4();
+	public static String INKTYPE_DISCHARGE	= NorreRa.XmlParam.StringPool.ReadTextAt3766Len4();
     /// <summary>
 	/// InkType ホワイト
 	/// </summary>
-	public static String INKTYPE_WHITE		= (String) NorreRa.XmlParam.StringPool.ReadTextAt3650Len4();
+	public static String INKTYPE_WHITE		= NorreRa.XmlParam.StringPool.ReadTextAt3650Len4();
     // 画面クラス間引き渡し情報
 	/// <summary>
 	/// テーブルキー:機種リスト
 	/// </summary>
-	public static String DS_TBLKEY_MODEL	= (String) NorreRa.XmlParam.StringPool.ReadTextAt240Len10();
+	public static String DS_TBLKEY_MODEL	= NorreRa.XmlParam.StringPool.ReadTextAt240Len10();
     /// <summary>
 	/// テーブルキー:地域リスト
 	/// </summary>
-	public static String DS_TBLKEY_AREA		= (String) NorreRa.XmlParam.StringPool.ReadTextAt4516Len16();
+	public static String DS_TBLKEY_AREA		= NorreRa.XmlParam.StringPool.ReadTextAt4516Len16();
     /// <summary>
 	/// テーブルキー:カラーセットリスト
 	/// </summary>
-	public static String DS_TBLKEY_COLORSET	= (String) NorreRa.XmlParam.StringPool.ReadTextAt2560Len24();
+	public static String DS_TBLKEY_COLORSET	= NorreRa.XmlParam.StringPool.ReadTextAt2560Len24();
     /// <summary>
 	/// 機種リスト用カラム名:機種名
 	/// </summary>
-	public static String DS_CLM_NAME_MODEL	= (String) NorreRa.XmlParam.StringPool.ReadTextAt240Len18();
+	public static String DS_CLM_NAME_MODEL	= NorreRa.XmlParam.StringPool.ReadTextAt240Len18();
     /// <summary>
 	/// 機種リスト用カラム名:機種サブ名
 	/// </summary>
-	public static String DS_CLM_NAME_MODELSUB	= (String) NorreRa.XmlParam.StringPool.ReadTextAt1648Len24();
+	public static String DS_CLM_NAME_MODELSUB	= NorreRa.XmlParam.StringPool.ReadTextAt1648Len24();
     /// <summary>
 	/// 機種リスト用カラム名:機種インク名
 	/// </summary>
-	public static String DS_CLM_NAME_MODELIN	= (String) NorreRa.XmlParam.StringPool.ReadTextAt2536Len24();
+	public static String DS_CLM_NAME_MODELIN	= NorreRa.XmlParam.StringPool.ReadTextAt2536Len24();
     /// <summary>
 	/// 機種リスト用カラム名:機種インク名
 	/// </summary>
-	public static String DS_CLM_NAME_MODELIN_NAME	= (String) NorreRa.XmlParam.StringPool.ReadTextAt678Len24();
+	public static String DS_CLM_NAME_MODELIN_NAME	= NorreRa.XmlParam.StringPool.ReadTextAt678Len24();
     /// <summary>
 	/// 地域リスト用カラム名:地域名
 	/// </summary>
-	public static String DS_CLM_NAME_NAME	= (String) NorreRa.XmlParam.StringPool.ReadTextAt224Len8();
+	public static String DS_CLM_NAME_NAME	= NorreRa.XmlParam.StringPool.ReadTextAt224Len8();
     /// <summary>
 	/// 地域リスト用カラム名:地域コード
 	/// </summary>
-	public static String DS_CLM_NAME_AREACD	= (String)NorreRa.XmlParam.StringPool.ReadTextAt166Len12();
+	public static String DS_CLM_NAME_AREACD	= NorreRa.XmlParam.StringPool.ReadTextAt166Len12();
     /// <summary>
 	/// カラーセットリスト用カラム名:カラーセットコード
 	/// </summary>
-	public static String DS_CLM_NAME_INKVARIATIONCD	= (String) NorreRa.XmlParam.StringPool.ReadTextAt2216Len32();
+	public static String DS_CLM_NAME_INKVARIATIONCD	= NorreRa.XmlParam.StringPool.ReadTextAt2216Len32();
     // 引数関連
 	/// <summary>
 	/// ライセンスモード
 	/// </summary>
-	public static String MODE_LICENSE	= (String) NorreRa.XmlParam.StringPool.ReadTextAt9350Len6();
+	public static String MODE_LICENSE	= NorreRa.XmlParam.StringPool.ReadTextAt9350Len6();
     /// <summary>
 	/// プログラムDLモード
 	/// </summary>
-	public static String MODE_PROGRAMDL	= (String) NorreRa.XmlParam.StringPool.ReadTextAt1264Len10();
+	public static String MODE_PROGRAMDL	= NorreRa.XmlParam.StringPool.ReadTextAt1264Len10();
     /// <summary>
 	/// プロファイルDLモード
 	/// </summary>
-	public static String MODE_PROFILEDL	= (String) NorreRa.XmlParam.StringPool.ReadTextAt136Len8();
+	public static String MODE_PROFILEDL	= NorreRa.XmlParam.StringPool.ReadTextAt136Len8();
     /// <summary>
 	/// RIP起動モード
 	/// </summary>
-	public static String MODE_RIPEXE	= (String) NorreRa.XmlParam.StringPool.ReadTextAt1264Len6();
+	public static String MODE_RIPEXE	= NorreRa.XmlParam.StringPool.ReadTextAt1264Len6();
     /// <summary>
 	/// プリンタ管理モード
 	/// </summary>
-	public static String MODE_PRINTERMANAGER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt4778Len4();
+	public static String MODE_PRINTERMANAGER	= NorreRa.XmlParam.StringPool.ReadTextAt4778Len4();
     /// <summary>
 	/// プロファイル管理モード
 	/// </summary>
-	public static String MODE_PROFILEMANAGER	= (String) NorreRa.XmlParam.StringPool.ReadTextAt136Len4();
+	public static String MODE_PROFILEMANAGER	= NorreRa.XmlParam.StringPool.ReadTextAt136Len4();
     /// <summary>
 	/// プログラム更新モード
 	/// </summary>
-	public static String MODE_PROGRAMUP	= (String) NorreRa.XmlParam.StringPool.ReadTextAt1836Len10();
+	public static String MODE_PROGRAMUP	= NorreRa.XmlParam.StringPool.ReadTextAt1836Len10();
     /// <summary>
 	/// 左ライセンスキャンセルモード
 	/// </summary>
-	public static String MODE_AGLICENSEPAGE	= (String)NorreRa.XmlParam.StringPool.ReadTextAt9392Len8();
+	public static String MODE_AGLICENSEPAGE	= NorreRa.XmlParam.StringPool.ReadTextAt9392Len8();
     /// <summary>
 	/// ライセンス確認画面遷移
 	/// </summary>
@@ -594,44 +594,44 @@ public abstract class AbComConst
 	/// <summary>
 	/// FW_UP_State
 	/// </summary>
-	public static String MODE_FWUP_PRG_UP = (String)NorreRa.XmlParam.StringPool.ReadTextAt8894Len8();
+	public static String MODE_FWUP_PRG_UP = NorreRa.XmlParam.StringPool.ReadTextAt8894Len8();
 	/// <summary>
 	/// Mutex名
 	/// </summary>
-	public static String MUTEX_NAME			= (String) NorreRa.XmlParam.StringPool.ReadTextAt10008Len24();
+	public static String MUTEX_NAME			= NorreRa.XmlParam.StringPool.ReadTextAt10008Len24();
 
 	/// <summary>
 	/// アップデートプログラム品名No
 	/// </summary>
-	public static String FIRMWARE_UPDATE_PRODUCT_NO 	= (String) NorreRa.XmlParam.StringPool.ReadTextAt7072Len8();
+	public static String FIRMWARE_UPDATE_PRODUCT_NO 	= NorreRa.XmlParam.StringPool.ReadTextAt7072Len8();
 	/// <summary>
 	/// ロムファイル拡張名
 	/// </summary>
-	public static String FIRMWARE_ROM_FILE_NAME_EXTENSION = 	 (String) NorreRa.XmlParam.StringPool.ReadTextAt1852Len6();
+	public static String FIRMWARE_ROM_FILE_NAME_EXTENSION = 	 NorreRa.XmlParam.StringPool.ReadTextAt1852Len6();
 	/// <summary>
 	/// パラメータファイル拡張名
 	/// </summary>
-	public static String FIRMWARE_PRM_FILE_NAME_EXTENSION	  = 	 (String) NorreRa.XmlParam.StringPool.ReadTextAt1530Len6() ;
+	public static String FIRMWARE_PRM_FILE_NAME_EXTENSION	  = 	 NorreRa.XmlParam.StringPool.ReadTextAt1530Len6() ;
 	/// <summary>
 	/// コンバーターファイル拡張名
 	/// </summary>
-	public static String FIRMWARE_COMVERTER_FILE_NAME_EXTENSION  	  = 	 (String) NorreRa.XmlParam.StringPool.ReadTextAt6684Len6();
+	public static String FIRMWARE_COMVERTER_FILE_NAME_EXTENSION  	  = 	 NorreRa.XmlParam.StringPool.ReadTextAt6684Len6();
 	/// <summary>
 	/// パラメータファイル拡張名
 	/// </summary>
-	public static String FIRMWARE_PARAMETER_EXTENSION 	   = 	 (String) NorreRa.XmlParam.StringPool.ReadTextAt1164Len8();
+	public static String FIRMWARE_PARAMETER_EXTENSION 	   = 	 NorreRa.XmlParam.StringPool.ReadTextAt1164Len8();
 	/// <summary>
 	/// UNDOファイル拡張名
 	/// </summary>
-	public static String FIRMWARE_UNDO_FILE_NAME_EXTENSION   = 	 (String) NorreRa.XmlParam.StringPool.ReadTextAt3122Len16();
+	public static String FIRMWARE_UNDO_FILE_NAME_EXTENSION   = 	 NorreRa.XmlParam.StringPool.ReadTextAt3122Len16();
     /// <summary>
 	/// JF1621機種名
 	/// </summary>
-	public static String STATUS_MODEL_JF1631	=	(String) NorreRa.XmlParam.StringPool.ReadTextAt5510Len14();
+	public static String STATUS_MODEL_JF1631	=	NorreRa.XmlParam.StringPool.ReadTextAt5510Len14();
     /// <summary>
 	/// JF1610機種名
 	/// </summary>
-	public static String STATUS_MODEL_JF1610		 =	 (String) NorreRa.XmlParam.StringPool.ReadTextAt5918Len14();
+	public static String STATUS_MODEL_JF1610		 =	 NorreRa.XmlParam.StringPool.ReadTextAt5918Len14();
     /// <summary>
 	/// ファームウエア更新進捗バー：最大値分割
 	/// </summary>
@@ -667,15 +667,15 @@ public abstract class AbComConst
 	/// <summary>
 	/// 1394STAT
 	/// </summary>
-	public static string FIRMWARE_1394_STAT 		= 	(String) NorreRa.XmlParam.StringPool.ReadTextAt5524Len140();
+	public static string FIRMWARE_1394_STAT 		= 	NorreRa.XmlParam.StringPool.ReadTextAt5524Len140();
     /// <summary>
 	/// 1394プロッタ
 	/// </summary>
-	public static string FIRMWARE_1394_PLOT 		 = 	(String) NorreRa.XmlParam.StringPool.ReadTextAt2608Len126();
+	public static string FIRMWARE_1394_PLOT 		 = 	NorreRa.XmlParam.StringPool.ReadTextAt2608Len126();
     /// <summary>
 	/// シリアルナンバー未取得時
 	/// </summary>
-	public static string FIRMWARE_NO_SERIALNUMBER =  (String) NorreRa.XmlParam.StringPool.ReadTextAt3596Len26();
+	public static string FIRMWARE_NO_SERIALNUMBER =  NorreRa.XmlParam.StringPool.ReadTextAt3596Len26();
     /// <summary>
 	/// パラメータファイルの行数
 	/// </summary>
@@ -683,7 +683,7 @@ public abstract class AbComConst
 	/// <summary>
 	/// 製品名
 	/// </summary>
-	public static string GALTENEX_PRODUCTS_NAME	= (String) NorreRa.XmlParam.StringPool.ReadTextAt1496Len28();
+	public static string GALTENEX_PRODUCTS_NAME	= NorreRa.XmlParam.StringPool.ReadTextAt1496Len28();
     //RLP実行時の権限のデフォルト設定
 	/// <summary>
 	/// 管理者権限
@@ -696,11 +696,11 @@ public abstract class AbComConst
     /// <summary>
 	/// RLPの初期projectデフォルト権限
 	/// </summary>
-	public static string RLP_ARG_G_ADMIN	= (String) NorreRa.XmlParam.StringPool.ReadTextAt178Len12();
+	public static string RLP_ARG_G_ADMIN	= NorreRa.XmlParam.StringPool.ReadTextAt178Len12();
     /// <summary>
 	/// RLPの初期projectユーザー権限
 	/// </summary>
-	public static string RLP_ARG_G_USERS		= (String) NorreRa.XmlParam.StringPool.ReadTextAt8924Len10();
+	public static string RLP_ARG_G_USERS		= NorreRa.XmlParam.StringPool.ReadTextAt8924Len10();
     /// <summary>
 	/// check機能(通常)
 	/// </summary>

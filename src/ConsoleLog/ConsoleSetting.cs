@@ -8,7 +8,7 @@ namespace NorreRa.ConsoleLog
 {
     public class ConsoleSetting
     {
-        static string LOG_FILE_NAME = (string)XmlParam.a.jp();
+        static string LOG_FILE_NAME = XmlParam.a.jp();
         public ConsoleSetting()
         {
         }
@@ -28,7 +28,7 @@ namespace NorreRa.ConsoleLog
                 // The application id fills the name template, so each application writes its own
                 // file. The same id used twice overwrites the earlier log.
                 string errfilename = string.Format(LOG_FILE_NAME, pr_appID);
-                string errstr = string.Format((string)XmlParam.a.jq(), compath, errfilename);
+                string errstr = string.Format(XmlParam.a.jq(), compath, errfilename);
 
 
                 // The writer is never closed. AutoFlush writes each line immediately, so nothing

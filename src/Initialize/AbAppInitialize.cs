@@ -30,7 +30,7 @@ namespace NorreRa.Initialize
 		
 		public AbAppInitialize()
 		{
-			moduleName = (string)XmlParam.a.ni();
+			moduleName = XmlParam.a.ni();
 
 			// Level 1 until the registry level is read, so NtLogOut writes only level-1 messages
 			// during early start-up.
@@ -44,10 +44,10 @@ namespace NorreRa.Initialize
 		public virtual void FinalizeClientApp()
 		{
 			EllerenException ellerenLogEx = 
-						new EllerenException(moduleName + (string)XmlParam.a.ng()) ;
+						new EllerenException(moduleName + XmlParam.a.ng()) ;
 
 			ellerenLogEx.NtLogOut(1,
-				(string)XmlParam.a.nh() ) ;
+				XmlParam.a.nh() ) ;
 
 			// Common library is finalized before the log library, the reverse of the start-up
 			// order, so common shutdown can still log.
@@ -64,7 +64,7 @@ namespace NorreRa.Initialize
 		{
 			string errMsg;
 			string[] parseArg ;
-			string[] delimiter = { (string)XmlParam.a.nb() } ;
+			string[] delimiter = { XmlParam.a.nb() } ;
 
 			try
 			{
@@ -77,19 +77,19 @@ namespace NorreRa.Initialize
 					// value, so the value can itself contain the delimiter.
 					parseArg = args[i].Split(delimiter, 2, StringSplitOptions.RemoveEmptyEntries);
 
-					if (parseArg[0] == (string)XmlParam.a.nc())
+					if (parseArg[0] == XmlParam.a.nc())
 					{
-						InitData.Instance.ArgBat = parseArg[1].Replace((string)XmlParam.a.kn(), "");
+						InitData.Instance.ArgBat = parseArg[1].Replace(XmlParam.a.kn(), "");
 					}
-					else if (parseArg[0] == (string)XmlParam.a.nd())
+					else if (parseArg[0] == XmlParam.a.nd())
 					{
 						InitData.Instance.RegRLP = parseArg[1];
 					}
-					else if (parseArg[0] == (string)XmlParam.a.ne())
+					else if (parseArg[0] == XmlParam.a.ne())
 					{
 						InitData.Instance.ModeElleren = parseArg[1];
 					}
-					else if (parseArg[0] == (string)XmlParam.a.nf())
+					else if (parseArg[0] == XmlParam.a.nf())
 					{
 						InitData.Instance.RegWeb = parseArg[1];
 					}
@@ -129,7 +129,7 @@ namespace NorreRa.Initialize
 
 				if (errMsg != null)
 				{
-					dialogCaption = string.Format((string)XmlParam.a.my(), errMsg);
+					dialogCaption = string.Format(XmlParam.a.my(), errMsg);
 					throw new Exception(dialogCaption);
 				}
 				#endregion ArgAnalysis
@@ -143,7 +143,7 @@ namespace NorreRa.Initialize
 				if (!NtLogDllCtrl.NtWebClientLog_Initialize(
 						InitData.Instance.RegWeb))
 				{
-					dialogCaption = (string)XmlParam.a.mz();
+					dialogCaption = XmlParam.a.mz();
 					throw new Exception(dialogCaption);
 				}
 
@@ -164,7 +164,7 @@ namespace NorreRa.Initialize
 				MessageBox.Show
 					(
 					caption,
-					(string)XmlParam.a.na(),
+					XmlParam.a.na(),
 					MessageBoxButtons.OK,
 					MessageBoxIcon.Warning
 					);
@@ -183,13 +183,13 @@ namespace NorreRa.Initialize
 			bool retInit = false;
 
 			EllerenException ellerenLogEx = 
-						new EllerenException(moduleName + (string)XmlParam.a.mu()) ;
+						new EllerenException(moduleName + XmlParam.a.mu()) ;
 
 			try
 			{
 				ellerenLogEx.NtLogOut(
 					1,
-					(string)XmlParam.a.ge() ) ;
+					XmlParam.a.ge() ) ;
 
 				#region InitParamsXmlFile
 
@@ -197,7 +197,7 @@ namespace NorreRa.Initialize
 				{
 					ellerenLogEx.SetParameter( 
 						EllerenException.OUT_MODE_ERROUT, 
-						(string)XmlParam.a.mv());
+						XmlParam.a.mv());
 
 					throw ellerenLogEx;
 				}
@@ -209,7 +209,7 @@ namespace NorreRa.Initialize
 				{
 					ellerenLogEx.SetParameter( 
 						EllerenException.OUT_MODE_ERROUT, 
-						(string)XmlParam.a.mw());
+						XmlParam.a.mw());
 
 					throw ellerenLogEx;
 				}
@@ -228,7 +228,7 @@ namespace NorreRa.Initialize
 				{
 					ellerenLogEx.SetParameter( 
 						EllerenException.OUT_MODE_ERROUT, 
-						(string)XmlParam.a.mx());
+						XmlParam.a.mx());
 
 					throw ellerenLogEx;
 				}
@@ -252,7 +252,7 @@ namespace NorreRa.Initialize
 			{
 				ellerenLogEx.NtLogOut(
 					1, 
-					(string)XmlParam.a.gf() ) ;
+					XmlParam.a.gf() ) ;
 			}
 			return retInit;
 		}
@@ -270,13 +270,13 @@ namespace NorreRa.Initialize
 			AbXmlParam xmlParam = null;
 
 			EllerenException ellerenLogEx = 
-					new EllerenException(moduleName + (string)XmlParam.a.ms()) ;
+					new EllerenException(moduleName + XmlParam.a.ms()) ;
 
 			try
 			{
 				ellerenLogEx.NtLogOut(
 					1,
-					(string)XmlParam.a.ge() ) ;
+					XmlParam.a.ge() ) ;
 
 				paramProxy = InitData.Instance.ParamProxyInstance;
 
@@ -284,7 +284,7 @@ namespace NorreRa.Initialize
 				{
 					ellerenLogEx.SetParameter( 
 						EllerenException.OUT_MODE_ERROUT, 
-						(string)XmlParam.a.mt());
+						XmlParam.a.mt());
 
 					throw ellerenLogEx;
 				}
@@ -299,7 +299,7 @@ namespace NorreRa.Initialize
 				{
 					ellerenLogEx.SetParameter( 
 						EllerenException.OUT_MODE_ERROUT, 
-						(string)XmlParam.a.mt());
+						XmlParam.a.mt());
 
 					throw ellerenLogEx;
 				}
@@ -310,7 +310,7 @@ namespace NorreRa.Initialize
 				{
 					ellerenLogEx.SetParameter( 
 						EllerenException.OUT_MODE_ERROUT, 
-						(string)XmlParam.a.mt());
+						XmlParam.a.mt());
 
 					throw ellerenLogEx;
 				}
@@ -332,7 +332,7 @@ namespace NorreRa.Initialize
 			{
 				ellerenLogEx.NtLogOut(
 					1,
-					(string)XmlParam.a.gf() ) ;
+					XmlParam.a.gf() ) ;
 			}
 			return retInit;
 		}
@@ -350,18 +350,18 @@ namespace NorreRa.Initialize
 			bool addInitFlag = false;
 			
 			EllerenException ellerenLogEx = 
-					new EllerenException(moduleName + (string)XmlParam.a.mp()) ;
+					new EllerenException(moduleName + XmlParam.a.mp()) ;
 
 			try
 			{
 				// Path of the property file
 				propFilePath
-					= string.Format( (string)XmlParam.a.mq(),
+					= string.Format( XmlParam.a.mq(),
 					InitData.Instance.GaltenexProductsPath );
 
 				// Path of the personal property file
 				propPersonalFilePath = string.Format( 
-					(string)XmlParam.a.mr(), 
+					XmlParam.a.mr(), 
 					InitData.Instance.GaltenexProductsPath );
 
 				PropResourceIO propResIO = new PropResourceIO();
@@ -432,7 +432,7 @@ namespace NorreRa.Initialize
 			{
 				ellerenLogEx.NtLogOut(
 					1,
-					(string)XmlParam.a.gf() ) ;
+					XmlParam.a.gf() ) ;
 			}
 			return retInit;
 		}
@@ -443,7 +443,7 @@ namespace NorreRa.Initialize
 		protected virtual void InitRegFileTask()
 		{
 			EllerenException ellerenLogEx = 
-						new EllerenException(moduleName + (string)XmlParam.a.mo()) ;
+						new EllerenException(moduleName + XmlParam.a.mo()) ;
 
 			try
 			{
@@ -473,7 +473,7 @@ namespace NorreRa.Initialize
 			{
 				ellerenLogEx.NtLogOut(
 						1,
-						(string)XmlParam.a.gf() ) ;
+						XmlParam.a.gf() ) ;
 			}
 
 		}
@@ -533,7 +533,7 @@ namespace NorreRa.Initialize
 
 			DialogResult result ;
 
-			string dialogCaption = PropLocalize.propLiteral.getString((string)XmlParam.a.mn()) ;
+			string dialogCaption = PropLocalize.propLiteral.getString(XmlParam.a.mn()) ;
 
 			result = MessageBox.Show(
 									message, 
@@ -565,7 +565,7 @@ namespace NorreRa.Initialize
 
 			DialogResult result ;
 			
-			string dialogCaption = PropLocalize.propLiteral.getString((string)XmlParam.a.mm()) ;
+			string dialogCaption = PropLocalize.propLiteral.getString(XmlParam.a.mm()) ;
 			
 			result = MessageBox.Show(
 									message, 

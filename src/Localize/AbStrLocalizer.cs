@@ -88,21 +88,21 @@ namespace NorreRa.Localize
 				key = Registry.LocalMachine.OpenSubKey(regweb);
 				// If the registry key is absent, key is null and this line throws; the catch then
 				// turns that into a null return.
-				WorkDir = (string)key.GetValue((string)XmlParam.a.ga());
+				WorkDir = (string)key.GetValue(XmlParam.a.ga());
 				key.Close();
 				if (null == WorkDir) {
-					string errMes = String.Format((string)XmlParam.a.fx(),
+					string errMes = String.Format(XmlParam.a.fx(),
 						MethodBase.GetCurrentMethod().DeclaringType.Name,
 						MethodBase.GetCurrentMethod().Name,
 						XmlParam.a.gb());
 					throw new Exception(errMes);
 				}
 				// Returns null on any failure, so callers must expect a null folder path.
-				localizeFolderPath = WorkDir + (string)XmlParam.a.gc();
+				localizeFolderPath = WorkDir + XmlParam.a.gc();
 			}
 			catch(Exception ex) {
 				System.Console.WriteLine(
-					(string)XmlParam.a.fs() + ex.Message + (string)XmlParam.a.ft());
+					XmlParam.a.fs() + ex.Message + XmlParam.a.ft());
 			}
 			return localizeFolderPath;
 		}
@@ -115,14 +115,14 @@ namespace NorreRa.Localize
 		public bool setLocalizeID(string filePath)
 		{
 			bool success = false;
-			string[] splitStr = {(string)XmlParam.a.fw()};
+			string[] splitStr = {XmlParam.a.fw()};
 			string buf = "";
 			string errMes = null;
 			StreamReader fp = null;
 
 			try {
 				if (false == File.Exists(filePath)) {
-					errMes = String.Format((string)XmlParam.a.fx(),
+					errMes = String.Format(XmlParam.a.fx(),
 						MethodBase.GetCurrentMethod().DeclaringType.Name,
 						MethodBase.GetCurrentMethod().Name,
 						XmlParam.a.fy());
@@ -132,7 +132,7 @@ namespace NorreRa.Localize
 				while ((buf = fp.ReadLine()) != null) {
 					// Skips blank lines and lines starting with the comment prefix; each other
 					// line must hold a separator.
-					if (!buf.StartsWith((string)XmlParam.a.fz()) && (buf != "")) {
+					if (!buf.StartsWith(XmlParam.a.fz()) && (buf != "")) {
 						// Splits into at most two parts, so the value may itself contain the
 						// separator or be empty.
 						string[] array = buf.Split(splitStr, 2, System.StringSplitOptions.None);
@@ -147,7 +147,7 @@ namespace NorreRa.Localize
 				success = true;
 			}
 			catch(Exception ex) {
-				System.Console.WriteLine((string)XmlParam.a.fs() + ex.Message + (string)XmlParam.a.ft());
+				System.Console.WriteLine(XmlParam.a.fs() + ex.Message + XmlParam.a.ft());
 			}
 			finally {
 				if (fp != null) {
@@ -173,7 +173,7 @@ namespace NorreRa.Localize
 			// 登録されてなければ、未登録文字列を返し、
 			// 登録されていれば、キーに対応する文字列を返す。
 			return (null == this.lcDic[keyName])
-				? (string)XmlParam.a.fv()
+				? XmlParam.a.fv()
 				: (string)this.lcDic[keyName];
 		}
 

@@ -11,7 +11,7 @@ namespace NorreRa.Localize
     /// </summary>
     public class LiteralLocalizer : AbStrLocalizer
     {
-        private string locFileName = (string)XmlParam.a.jr();
+        private string locFileName = XmlParam.a.jr();
         /// <summary>
         /// リテラルファイルをLocalizeId設定済みの状態でインスタンスを生成する。
         /// </summary>
@@ -58,7 +58,7 @@ namespace NorreRa.Localize
                         locWestPath = locAssemPath + XmlParam.a.fn() + locFileName + XmlParam.a.fp();
                         if (File.Exists(locWestPath) == false)
                         {
-                            thrMessage = string.Format((string)XmlParam.a.fq(), MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, XmlParam.a.fr(), locFileName);
+                            thrMessage = string.Format(XmlParam.a.fq(), MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, XmlParam.a.fr(), locFileName);
                             // This exception is caught in this method, so callers get null instead
                             // of an exception when no file is found.
                             throw new Exception(thrMessage);

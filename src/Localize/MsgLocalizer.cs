@@ -24,7 +24,7 @@ namespace NorreRa.Localize
 		{
 			//--- プロパティ初期化 ---
 			//	定義ファイル名
-			this.locFileName = (string)XmlParam.a.fu();
+			this.locFileName = XmlParam.a.fu();
 
 			//--- システムの言語IDを取得 ---
 			base.getLang();
@@ -79,7 +79,7 @@ namespace NorreRa.Localize
 						if (false == File.Exists(result)) {
 							//--- デフォルトも存在しない場合、エラー ---
 							string msgErr = String.Format(
-								(string)XmlParam.a.fq(),
+								XmlParam.a.fq(),
 								MethodBase.GetCurrentMethod().DeclaringType.Name,
 								MethodBase.GetCurrentMethod().Name,
 								XmlParam.a.fr(),
@@ -92,7 +92,7 @@ namespace NorreRa.Localize
 			}
 			catch(Exception ex) {
 				// エラーメッセージ表示
-				System.Console.WriteLine((string)XmlParam.a.fs() + ex.Message + (string)XmlParam.a.ft());
+				System.Console.WriteLine(XmlParam.a.fs() + ex.Message + XmlParam.a.ft());
 				rtnPath = null;
 			}
 			return rtnPath;

@@ -41,7 +41,7 @@ namespace NorreRa.ProfileMDB
         {
             // The log prefix is fixed at construction; every method's exception object prepends it
             // to its own method tag.
-            logErrStr = (string)XmlParam.a.kw();
+            logErrStr = XmlParam.a.kw();
 
             // ProfileMDBの管理情報
             m_connectString = null; 			//接続文字列
@@ -69,7 +69,7 @@ namespace NorreRa.ProfileMDB
             EllerenException EllerenExcept = new EllerenException(logErrStr + XmlParam.a.hv());   // 例外クラスのインスタンス作成
             try
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.ge());
+                EllerenExcept.NtLogOut(1, XmlParam.a.ge());
                 //接続文字列が作成されていない場合
                 if (m_connectString == null)
                 {
@@ -97,15 +97,15 @@ namespace NorreRa.ProfileMDB
                     // Only an exact, case-sensitive match picks the first name. Any other locale
                     // code falls back to the second name. A null code throws here, the exception
                     // is caught below, and false is returned.
-                    if (localeCDStr.CompareTo((string)XmlParam.a.kt()) == 0)
+                    if (localeCDStr.CompareTo(XmlParam.a.kt()) == 0)
                     {
                         //ロケールコードに応じた名称を設定
-                        m_localeName = (string)XmlParam.a.ku();
+                        m_localeName = XmlParam.a.ku();
                     }
                     else
                     {
                         //ロケールコードに応じた名称を設定
-                        m_localeName = (string)XmlParam.a.kv();
+                        m_localeName = XmlParam.a.kv();
                     }
                 }
                 ret = true;  // 戻り値
@@ -125,7 +125,7 @@ namespace NorreRa.ProfileMDB
             }
             finally
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.gf());
+                EllerenExcept.NtLogOut(1, XmlParam.a.gf());
             }
 
             return ret;
@@ -146,18 +146,18 @@ namespace NorreRa.ProfileMDB
 
             try
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.ge());
+                EllerenExcept.NtLogOut(1, XmlParam.a.ge());
 
                 // プロファイルMDBへの接続				
                 if (openProfileMDB() == false)
                 {
-                    logErrMsg = (string)XmlParam.a.kd();
+                    logErrMsg = XmlParam.a.kd();
                     EllerenExcept.SetParameter(EllerenException.OUT_MODE_ERROUT, logErrMsg);
                     throw EllerenExcept;
                 }
                 // Each call opens its own connection through the adapter and does not use m_oConn.
                 // Because of this, ConnectDB is not needed before the Get*Info methods.
-                sqlstr = (string)XmlParam.a.kp();
+                sqlstr = XmlParam.a.kp();
                 //  SELECT文を実行させるデータアダプタの作成
                 OleDbDataAdapter dataAdapter = new OleDbDataAdapter(sqlstr, m_connectString);
 
@@ -180,7 +180,7 @@ namespace NorreRa.ProfileMDB
             }
             finally
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.gf());
+                EllerenExcept.NtLogOut(1, XmlParam.a.gf());
             }
 
             return ret;
@@ -201,11 +201,11 @@ namespace NorreRa.ProfileMDB
             EllerenException EllerenExcept = new EllerenException(logErrStr + XmlParam.a.ki());   // 例外クラスのインスタンス作成
             try
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.ge());
+                EllerenExcept.NtLogOut(1, XmlParam.a.ge());
                 // プロファイルMDBへの接続				
                 if (openProfileMDB() == false)
                 {
-                    logErrMsg = (string)XmlParam.a.kd();
+                    logErrMsg = XmlParam.a.kd();
                     EllerenExcept.SetParameter(EllerenException.OUT_MODE_ERROUT, logErrMsg);
                     throw EllerenExcept;
                 }
@@ -235,7 +235,7 @@ namespace NorreRa.ProfileMDB
             }
             finally
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.gf());
+                EllerenExcept.NtLogOut(1, XmlParam.a.gf());
             }
 
             return (ret);
@@ -255,11 +255,11 @@ namespace NorreRa.ProfileMDB
             EllerenException EllerenExcept = new EllerenException(logErrStr + XmlParam.a.kg());   // 例外クラスのインスタンス作成
             try
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.ge());
+                EllerenExcept.NtLogOut(1, XmlParam.a.ge());
                 // プロファイルMDBへの接続				
                 if (openProfileMDB() == false)
                 {
-                    logErrMsg = (string)XmlParam.a.kd();
+                    logErrMsg = XmlParam.a.kd();
                     EllerenExcept.SetParameter(EllerenException.OUT_MODE_ERROUT, logErrMsg);
                     throw EllerenExcept;
                 }
@@ -282,7 +282,7 @@ namespace NorreRa.ProfileMDB
             }
             finally
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.gf());
+                EllerenExcept.NtLogOut(1, XmlParam.a.gf());
             }
 
             return ret;
@@ -302,11 +302,11 @@ namespace NorreRa.ProfileMDB
             EllerenException EllerenExcept = new EllerenException(logErrStr + XmlParam.a.ke());   // 例外クラスのインスタンス作成
             try
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.ge());
+                EllerenExcept.NtLogOut(1, XmlParam.a.ge());
                 // プロファイルMDBへの接続				
                 if (openProfileMDB() == false)
                 {
-                    logErrMsg = (string)XmlParam.a.kd();
+                    logErrMsg = XmlParam.a.kd();
                     EllerenExcept.SetParameter(EllerenException.OUT_MODE_ERROUT, logErrMsg);
                     throw EllerenExcept;
                 }
@@ -336,7 +336,7 @@ namespace NorreRa.ProfileMDB
             }
             finally
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.gf());
+                EllerenExcept.NtLogOut(1, XmlParam.a.gf());
             }
 
             return ret;
@@ -356,14 +356,14 @@ namespace NorreRa.ProfileMDB
             EllerenException EllerenExcept = new EllerenException(logErrStr + XmlParam.a.kc());   // 例外クラスのインスタンス作成
             try
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.ge());
+                EllerenExcept.NtLogOut(1, XmlParam.a.ge());
                 //m_profileMDBNameはopenProfileMDBにて、情報を書き込む為、ここでは使用しない		
                 if (m_oConn == null)
                 {
                     // プロファイルMDBへの接続				
                     if (openProfileMDB() == false)
                     {
-                        logErrMsg = (string)XmlParam.a.kd();
+                        logErrMsg = XmlParam.a.kd();
                         EllerenExcept.SetParameter(EllerenException.OUT_MODE_ERROUT, logErrMsg);
                         throw EllerenExcept;
                     }
@@ -395,7 +395,7 @@ namespace NorreRa.ProfileMDB
             }
             finally
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.gf());
+                EllerenExcept.NtLogOut(1, XmlParam.a.gf());
             }
 
             return ret;
@@ -412,7 +412,7 @@ namespace NorreRa.ProfileMDB
             EllerenException EllerenExcept = new EllerenException(logErrStr + XmlParam.a.kb());   // 例外クラスのインスタンス作成
             try
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.ge());
+                EllerenExcept.NtLogOut(1, XmlParam.a.ge());
                 // The command is only dropped, not disposed; only the connection is closed.
                 if (m_oCmd != null)
                 {
@@ -441,7 +441,7 @@ namespace NorreRa.ProfileMDB
             }
             finally
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.gf());
+                EllerenExcept.NtLogOut(1, XmlParam.a.gf());
             }
 
             return ret;
@@ -467,11 +467,11 @@ namespace NorreRa.ProfileMDB
             EllerenException EllerenExcept = new EllerenException(logErrStr + XmlParam.a.kx());   // 例外クラスのインスタンス作成
             try
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.ge());
+                EllerenExcept.NtLogOut(1, XmlParam.a.ge());
                 // プロファイルMDBへの接続				
                 if (openProfileMDB() == false)
                 {
-                    logErrMsg = (string)XmlParam.a.kd();
+                    logErrMsg = XmlParam.a.kd();
                     EllerenExcept.SetParameter(EllerenException.OUT_MODE_ERROUT, logErrMsg);
                     throw EllerenExcept;
                 }
@@ -521,7 +521,7 @@ namespace NorreRa.ProfileMDB
             }
             finally
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.gf());
+                EllerenExcept.NtLogOut(1, XmlParam.a.gf());
             }
             return (RetStrName);
         }
@@ -540,7 +540,7 @@ namespace NorreRa.ProfileMDB
             EllerenException EllerenExcept = new EllerenException(logErrStr + XmlParam.a.js());   // 例外クラスのインスタンス作成
             try
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.ge());
+                EllerenExcept.NtLogOut(1, XmlParam.a.ge());
                 //プロファイルMDB接続状態取得
                 string sqlstr = XmlParam.a.jt() + escapeSql(profilename) + XmlParam.a.ju();  // SQL文宣言
                 // Needs an open connection from ConnectDB. Unlike the other lookups, this method
@@ -570,7 +570,7 @@ namespace NorreRa.ProfileMDB
             }
             finally
             {
-                EllerenExcept.NtLogOut(1, (string)XmlParam.a.gf());
+                EllerenExcept.NtLogOut(1, XmlParam.a.gf());
             }
 
             return ret;

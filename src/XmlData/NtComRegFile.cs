@@ -8,8 +8,8 @@ namespace NorreRa.XmlData
     public class NtComRegFile
     {
         /// <summary>メソッド開始</summary>
-        public static string AB_LOG_TRC_INFO_600 = (string)a.ge();
+        public static string AB_LOG_TRC_INFO_600 = a.ge();
         /// <summary>メソッド終了</summary>
-        public static string AB_LOG_TRC_INFO_601 = (string)a.gf();
+        public static string AB_LOG_TRC_INFO_601 = a.gf();
     }
 }

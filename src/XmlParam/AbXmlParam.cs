@@ -10,10 +10,10 @@ namespace NorreRa.XmlParam
     public abstract class AbXmlParam
     {
         //バージョン属性名
-        protected static String STRING_ATTR_VER = (String)NorreRa.XmlParam.a.hy();
+        protected static String STRING_ATTR_VER = NorreRa.XmlParam.a.hy();
         //認証タイプからの受取り用定数
-        protected static String STRING_AUTH_MODE = (String)NorreRa.XmlParam.a.hz();
-        protected static String STRING_EXPITY_DATE = (String)NorreRa.XmlParam.a.ia();
+        protected static String STRING_AUTH_MODE = NorreRa.XmlParam.a.hz();
+        protected static String STRING_EXPITY_DATE = NorreRa.XmlParam.a.ia();
 
         //ルートの要素名（開始要素名）
         protected String sStartElement;
@@ -33,7 +33,7 @@ namespace NorreRa.XmlParam
         /// </summary>
         public AbXmlParam()
         {
-            sCurrentVersion = (String)NorreRa.XmlParam.a.fm();
+            sCurrentVersion = NorreRa.XmlParam.a.fm();
         }
 
         //外部スコープからCheck
@@ -93,7 +93,7 @@ namespace NorreRa.XmlParam
             String sVersion = (String)hElementData[STRING_ATTR_VER];
             // Only an entry equal to the a.fm() value is rewritten to sCurrentVersion; any other
             // stored version is left as it is.
-            if (sVersion.Equals((String)NorreRa.XmlParam.a.fm()))
+            if (sVersion.Equals(NorreRa.XmlParam.a.fm()))
             {
                 //後方適合
                 hElementData[STRING_ATTR_VER] = sCurrentVersion;

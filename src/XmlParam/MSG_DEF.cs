@@ -6,8 +6,8 @@ namespace NorreRa.XmlParam
     public class MSG_DEF
     {
         /// <summary>メソッド開始</summary>
-        public static string STR_START = (string)a.ge();
+        public static string STR_START = a.ge();
         /// <summary>メソッド終了</summary>
-        public static string STR_END = (string)a.gf();
+        public static string STR_END = a.gf();
     }
 }

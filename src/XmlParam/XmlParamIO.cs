@@ -18,7 +18,7 @@ namespace NorreRa.XmlParam
 
 		public XmlParamIO( string regkey )
 		{
-			moduleName = (string)a.ml() ;
+			moduleName = a.ml() ;
 			this.regkey = regkey;
 		}
 
@@ -61,19 +61,19 @@ namespace NorreRa.XmlParam
 			string value = null;
 			string decValue = null;
 
-			EllerenException ellerenLogEx = new EllerenException(moduleName + (string)a.mi());
+			EllerenException ellerenLogEx = new EllerenException(moduleName + a.mi());
 			
 			try
 			{
 				ellerenLogEx.NtLogOut(1,
-					(string)a.ge());
+					a.ge());
 
 				#region File existence check
 				if (!System.IO.File.Exists(pr_xmlData.propFilePath))
 				{
 					ret = ComConst.AbComConst.RET_XMLPM_NOTFILE;
-					errMsg = (string)a.mj() + pr_xmlData.propFilePath + 
-						(string)a.kr();
+					errMsg = a.mj() + pr_xmlData.propFilePath + 
+						a.kr();
 					
 					ellerenLogEx.SetParameter(
 						EllerenException.OUT_MODE_ERROUT,
@@ -120,7 +120,7 @@ namespace NorreRa.XmlParam
 										{
 											ellerenLogEx.SetParameter(
 												EllerenException.OUT_MODE_ERROUT,
-												(string)a.mk());
+												a.mk());
 											throw ellerenLogEx;
 										}
 									}
@@ -168,7 +168,7 @@ namespace NorreRa.XmlParam
 				}
 				
 				ellerenLogEx.NtLogOut(1,
-					(string)a.gf() );
+					a.gf() );
 			}
 			return ret;
 		}

@@ -12,8 +12,8 @@ namespace NorreRa.XmlParam
 		#region 定数
 
 		/// <summary>メソッド開始・終了ログ</summary>
-		public static string LOG_STR_METHOD_START = (string)a.ge();
-		public static string LOG_STR_METHOD_END = (string)a.gf();
+		public static string LOG_STR_METHOD_START = a.ge();
+		public static string LOG_STR_METHOD_END = a.gf();
 
 		/// <summary>ログ・メッセージ</summary>
 		public static string LOG_OUT_NOTFOUND = " not found";
@@ -92,7 +92,7 @@ namespace NorreRa.XmlParam
 						{
 							ellerenLogEx.SetParameter(
 								EllerenException.OUT_MODE_ERROUT,
-								(string)a.mk());
+								a.mk());
 							throw ellerenLogEx;
 						}
 					}

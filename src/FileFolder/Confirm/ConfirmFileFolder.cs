@@ -25,7 +25,7 @@ namespace NorreRa.FileFolder.Confirm
         
         {
             // Prefix added to the message of every exception this class raises.
-            STRING_FILEFOLDER_P1 =(String)NorreRa.XmlParam.a.hg();
+            STRING_FILEFOLDER_P1 =NorreRa.XmlParam.a.hg();
         }
        
         /// <summary>
@@ -79,12 +79,12 @@ namespace NorreRa.FileFolder.Confirm
             char[] badName = Path.GetInvalidFileNameChars();
 
             //xml系例外エラー
-            EllerenException MyExcept = new EllerenException(STRING_FILEFOLDER_P1 + (String)NorreRa.XmlParam.a.hc());
+            EllerenException MyExcept = new EllerenException(STRING_FILEFOLDER_P1 + NorreRa.XmlParam.a.hc());
             // A EllerenException thrown inside this block is shown with the mode set by msgmode; any
             // other exception becomes a warning dialog. In both cases the method returns false.
             try
             {
-                MyExcept.NtLogOut(1,(String)NorreRa.XmlParam.a.ge());
+                MyExcept.NtLogOut(1,NorreRa.XmlParam.a.ge());
                 //取得
                 TmpFilePath = filepath;
                 //フルパスNULLチェック
@@ -92,7 +92,7 @@ namespace NorreRa.FileFolder.Confirm
                 {
                     // Checked first, so that Path.GetFileName below never receives null or an
                     // empty string.
-                    MyExcept.SetParameter( msgmode, PropLocalize.propMessage.getString((String)NorreRa.XmlParam.a.hd()));
+                    MyExcept.SetParameter( msgmode, PropLocalize.propMessage.getString(NorreRa.XmlParam.a.hd()));
                     throw MyExcept;
                 }
                 
@@ -106,14 +106,14 @@ namespace NorreRa.FileFolder.Confirm
                 {
                     // A path ending in a separator, such as "C:\dir\", yields an empty name and is
                     // rejected here.
-                    MyExcept.SetParameter( msgmode, PropLocalize.propMessage.getString((String)NorreRa.XmlParam.a.he()));
+                    MyExcept.SetParameter( msgmode, PropLocalize.propMessage.getString(NorreRa.XmlParam.a.he()));
                     throw MyExcept;
                 }
                 //フォルダ指定チェック
                 if (Directory.Exists(TmpFilePath))
                 {
                     // An existing folder gets the same message as a bad file name.
-                    MyExcept.SetParameter(msgmode, PropLocalize.propMessage.getString((String)NorreRa.XmlParam.a.he()));
+                    MyExcept.SetParameter(msgmode, PropLocalize.propMessage.getString(NorreRa.XmlParam.a.he()));
                     throw MyExcept;
                 }
                 //ファイルパスチェック
@@ -122,7 +122,7 @@ namespace NorreRa.FileFolder.Confirm
                 // false, so such a path is rejected here.
                 if (!Directory.Exists(TmpFileChk))
                 {
-                    MyExcept.SetParameter(msgmode,PropLocalize.propMessage.getString((String)NorreRa.XmlParam.a.hf()));
+                    MyExcept.SetParameter(msgmode,PropLocalize.propMessage.getString(NorreRa.XmlParam.a.hf()));
                     throw MyExcept;
                 }
                 //ここまで到達していたら、成功
@@ -143,7 +143,7 @@ namespace NorreRa.FileFolder.Confirm
             }
             finally
             {
-                MyExcept.NtLogOut(1, (String)NorreRa.XmlParam.a.gf());
+                MyExcept.NtLogOut(1, NorreRa.XmlParam.a.gf());
             }
             return boolRetflg;
             
@@ -161,15 +161,15 @@ namespace NorreRa.FileFolder.Confirm
             bool boolRetflg = false;
             
             //xml系例外エラー
-            EllerenException MyExcept = new EllerenException(STRING_FILEFOLDER_P1 + (String)NorreRa.XmlParam.a.ha());
+            EllerenException MyExcept = new EllerenException(STRING_FILEFOLDER_P1 + NorreRa.XmlParam.a.ha());
             try
             {
-                MyExcept.NtLogOut(1,(String)NorreRa.XmlParam.a.ge());
+                MyExcept.NtLogOut(1,NorreRa.XmlParam.a.ge());
 
                 // Also false when the caller lacks permission to see the file.
                 if(!File.Exists(filepath))
                 {
-                    MyExcept.SetParameter(msgmode,PropLocalize.propMessage.getString((String)NorreRa.XmlParam.a.hb()));
+                    MyExcept.SetParameter(msgmode,PropLocalize.propMessage.getString(NorreRa.XmlParam.a.hb()));
                     throw MyExcept;
                 }
 
@@ -191,7 +191,7 @@ namespace NorreRa.FileFolder.Confirm
             }
             finally
             {
-                MyExcept.NtLogOut(1, (String)NorreRa.XmlParam.a.gf());
+                MyExcept.NtLogOut(1, NorreRa.XmlParam.a.gf());
             }
             return boolRetflg;
         }
@@ -208,17 +208,17 @@ namespace NorreRa.FileFolder.Confirm
             //正常終了用フラグ
             bool boolRetflg = false;
             //xml系例外エラー
-            EllerenException MyExcept = new EllerenException(STRING_FILEFOLDER_P1 + (String)NorreRa.XmlParam.a.gy());
+            EllerenException MyExcept = new EllerenException(STRING_FILEFOLDER_P1 + NorreRa.XmlParam.a.gy());
             try
             {
-                MyExcept.NtLogOut(1,(String)NorreRa.XmlParam.a.ge());
+                MyExcept.NtLogOut(1,NorreRa.XmlParam.a.ge());
                 
 
                 //認証ファイルがリードオンリーではないことを確認
                 if ((File.GetAttributes(filepath) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                 {
                     //読み取り専用ファイルの場合
-                    MyExcept.SetParameter(msgmode,PropLocalize.propMessage.getString((String)NorreRa.XmlParam.a.gz()));
+                    MyExcept.SetParameter(msgmode,PropLocalize.propMessage.getString(NorreRa.XmlParam.a.gz()));
                     throw MyExcept;
                 }
                 //ここまで到達していたら、成功
@@ -238,7 +238,7 @@ namespace NorreRa.FileFolder.Confirm
             }
             finally
             {
-                MyExcept.NtLogOut(1, (String)NorreRa.XmlParam.a.gf());
+                MyExcept.NtLogOut(1, NorreRa.XmlParam.a.gf());
             }
             return boolRetflg;
         }

@@ -21,8 +21,8 @@ namespace NorreRa.Properties.Resource
         public static string C_LIT_PROP_RES_Func11 = ".SetupPropCopyCatinWinIni";
 
         /// <summary>メソッド開始・終了</summary>
-        public static string C_LIT_LOG_METHOD_S = (string)a.ge();
-        public static string C_LIT_LOG_METHOD_E = (string)a.gf();
+        public static string C_LIT_LOG_METHOD_S = a.ge();
+        public static string C_LIT_LOG_METHOD_E = a.gf();
 
         /// <summary>エラーメッセージ</summary>
         public static string C_MSG_PROP_RES_Info02 = "SetCutInfo failed";

@@ -30,7 +30,7 @@ namespace NorreRa.Properties.Resource
         private PropCopyCat()
         {
              // Must be assigned before line 646, which copies it into sCurrentVersion.
-             STRING_XML_PARM_FORMAT_VERSION  = (String)NorreRa.XmlParam.a.hh();
+             STRING_XML_PARM_FORMAT_VERSION  = NorreRa.XmlParam.a.hh();
              authModekey = AbComConst.INI_AUTHMODE;
              authExpirydatekey = AbComConst.INI_EXPITYDATE;
              authUsagedatekey = AbComConst.INI_USAGEDATE;

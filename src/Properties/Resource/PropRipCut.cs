@@ -38,7 +38,7 @@ namespace NorreRa.Properties.Resource
 		{
 			// Starts with the format version set to its own, so the two match until one is
 			// changed.
-			this.myFormatVersion = (string)a.hh();
+			this.myFormatVersion = a.hh();
 			this.cancelKey = AbComConst.INI_CANCELLEY;
 			this.formatVersion = myFormatVersion;
 		}

@@ -34,13 +34,13 @@ namespace NorreRa.XmlParam.EllerenProxy
 		{
 			// The keys are shared by all instances and are set once before the first instance is
 			// made.
-			check		= (string)a.sq();
-			use			= (string)a.sr();
-			address		= (string)a.ss();
-			port		= (string)a.st();
-			account		= (string)a.su();
-			user		= (string)a.sv();
-			password	= (string)a.sw();
+			check		= a.sq();
+			use			= a.sr();
+			address		= a.ss();
+			port		= a.st();
+			account		= a.su();
+			user		= a.sv();
+			password	= a.sw();
 		}
 
 		/// <summary>
@@ -49,10 +49,10 @@ namespace NorreRa.XmlParam.EllerenProxy
 		public XmlParamProxy()
 		{
 			// Runs before SetDefaultParams, which relies on hElementData already existing.
-			methodName = (string)a.ε();
+			methodName = a.ε();
 
 			//--- プロパティ値を先に初期化 ---
-			sCurrentVersion = (string)a.fm();
+			sCurrentVersion = a.fm();
 			// The dictionary must exist before SetDefaultParams adds the default entries.
 			sStartElement = check;
 			hElementData = new System.Collections.Hashtable();
@@ -74,12 +74,12 @@ namespace NorreRa.XmlParam.EllerenProxy
 			bool rtnStatus = false;
 			string strErrMsg;
 			EllerenException ex = new EllerenException(
-				methodName + (string)a.hv());
+				methodName + a.hv());
 
 			try {
 				// Entry and exit logs are paired through finally, so the exit log is written even
 				// on failure.
-				ex.NtLogOut(1, (string)a.hw());
+				ex.NtLogOut(1, a.hw());
 
 				StringBuilder rtnbuf 
 					= new StringBuilder(AbComConst.REG_MAX_KEY_SIZE);
@@ -90,9 +90,9 @@ namespace NorreRa.XmlParam.EllerenProxy
 					regkey, AbComConst.REG_KEY_INSTALLDIR, rtnbuf) 
 					!= AbComConst.NT_SUCCESS) {
 
-					strErrMsg = (string)a.kq() 
+					strErrMsg = a.kq() 
 						+ AbComConst.REG_KEY_INSTALLDIR 
-						+ (string)a.ta() + regkey + (string)a.kr();
+						+ a.ta() + regkey + a.kr();
 					ex.SetParameter(
 						NorreRa.EllerenExcept.EllerenException.OUT_MODE_ERROUT,
 						strErrMsg);
@@ -103,7 +103,7 @@ namespace NorreRa.XmlParam.EllerenProxy
 
 				// The proxy file path is only set here; after a failure it keeps its previous
 				// value.
-				sFilePath = rtnbuf + (string)a.rk() + AbComConst.PARAM_PROXY_FILE;
+				sFilePath = rtnbuf + a.rk() + AbComConst.PARAM_PROXY_FILE;
 				rtnStatus = true;
 			}
 			catch (EllerenException me) {
@@ -115,7 +115,7 @@ namespace NorreRa.XmlParam.EllerenProxy
 				ex.NtErrOutWithDialog();
 			}
 			finally {
-				ex.NtLogOut(1, (string)a.gf());
+				ex.NtLogOut(1, a.gf());
 			}
 
 			return rtnStatus;
@@ -131,17 +131,17 @@ namespace NorreRa.XmlParam.EllerenProxy
 			string ipadress;
 			int portnumber;
 			EllerenException ex = new EllerenException(
-				methodName + (string)a.sx());
+				methodName + a.sx());
             WinNetworkCtrl nwCtrl = null;
 			string addr;
 
 			try {
-				ex.NtLogOut(1, (string)a.hw());
+				ex.NtLogOut(1, a.hw());
 
 				// Proxy off is handled as an error exit, and the method returns null.
 				if(propUse == false) {
 					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, 
-						(string)a.sy());
+						a.sy());
 					throw ex;
 				}
 
@@ -152,7 +152,7 @@ namespace NorreRa.XmlParam.EllerenProxy
                 if (addr == null)
                 {
 					ex.SetParameter(EllerenException.OUT_MODE_ERROUT, 
-						(string)a.sz());
+						a.sz());
 					throw ex;
 
                 }
@@ -179,7 +179,7 @@ namespace NorreRa.XmlParam.EllerenProxy
 				ex.NtErrOutWithDialog();
 			}
 			finally {
-				ex.NtLogOut(1, (string)a.gf());
+				ex.NtLogOut(1, a.gf());
 			}
 
 			return proxy;

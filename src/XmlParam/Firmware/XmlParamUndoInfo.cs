@@ -14,24 +14,24 @@ namespace NorreRa.XmlParam.Firmware
     {
 
         //Undoファイル用定数、セパレータ
-        private static String STRING_UNDO_INFO_SEPARATOR = (String)NorreRa.XmlParam.a.hi();
+        private static String STRING_UNDO_INFO_SEPARATOR = NorreRa.XmlParam.a.hi();
         //Undoファイル要素名用定数
-        private static String STRING_UNDO_VERSION = (String)NorreRa.XmlParam.a.hj();
+        private static String STRING_UNDO_VERSION = NorreRa.XmlParam.a.hj();
         /// <summary>
         /// Each of these strings is used as a Hashtable key in ArraySetUp, so no two may be equal,
         /// or the constructor throws on the duplicate Add.
         /// </summary>
-        private static String STRING_UNDO_STEPINFO = (String)NorreRa.XmlParam.a.hk();
-        private static String STRING_UNDO_FNAME_ROMFILEPATH = (String)NorreRa.XmlParam.a.hl();
-        private static String STRING_UNDO_FNAME_PRMFILEPATH = (String)NorreRa.XmlParam.a.hm();
-        private static String STRING_UNDO_FNAME_PARMFILEPATH = (String)NorreRa.XmlParam.a.hn();
-        private static String STRING_UNDO_SENDROM_TIMESTAMP = (String)NorreRa.XmlParam.a.ho();
-        private static String STRING_UNDO_UPDATEROM_TIMESTAMP = (String)NorreRa.XmlParam.a.hp();
-        private static String STRING_UNDO_SENDPARM_TIMESTAMP = (String)NorreRa.XmlParam.a.hq();
-        private static String STRING_UNDO_DATETIME = (String)NorreRa.XmlParam.a.hr();
-        private static String STRING_UNDO_SENDPRM_TIMESTAMP = (String)NorreRa.XmlParam.a.hs();
-        private static String STRING_UNDO_LASTPRMTIME_TIMESTAMP = (String)NorreRa.XmlParam.a.ht();
-        private static String STRING_UNDO_LASTPRMFILEPATH = (String)NorreRa.XmlParam.a.hu();
+        private static String STRING_UNDO_STEPINFO = NorreRa.XmlParam.a.hk();
+        private static String STRING_UNDO_FNAME_ROMFILEPATH = NorreRa.XmlParam.a.hl();
+        private static String STRING_UNDO_FNAME_PRMFILEPATH = NorreRa.XmlParam.a.hm();
+        private static String STRING_UNDO_FNAME_PARMFILEPATH = NorreRa.XmlParam.a.hn();
+        private static String STRING_UNDO_SENDROM_TIMESTAMP = NorreRa.XmlParam.a.ho();
+        private static String STRING_UNDO_UPDATEROM_TIMESTAMP = NorreRa.XmlParam.a.hp();
+        private static String STRING_UNDO_SENDPARM_TIMESTAMP = NorreRa.XmlParam.a.hq();
+        private static String STRING_UNDO_DATETIME = NorreRa.XmlParam.a.hr();
+        private static String STRING_UNDO_SENDPRM_TIMESTAMP = NorreRa.XmlParam.a.hs();
+        private static String STRING_UNDO_LASTPRMTIME_TIMESTAMP = NorreRa.XmlParam.a.ht();
+        private static String STRING_UNDO_LASTPRMFILEPATH = NorreRa.XmlParam.a.hu();
 
         
 
@@ -45,11 +45,11 @@ namespace NorreRa.XmlParam.Firmware
         /// </summary>
         public XmlParamUndoInfo()
         {
-            STRING_MSG_P1 = (String)NorreRa.XmlParam.a.hx();
+            STRING_MSG_P1 = NorreRa.XmlParam.a.hx();
             // The separator string doubles as the root element name of the undo file.
             sStartElement = STRING_UNDO_INFO_SEPARATOR;
             // Must be set before ArraySetUp, which copies it into the version attribute entry.
-            sCurrentVersion = (String)NorreRa.XmlParam.a.fm();
+            sCurrentVersion = NorreRa.XmlParam.a.fm();
             hElementData = new Hashtable();
             // Clear has no effect on a new table; the call guarantees ArraySetUp starts from an
             // empty table, since Add throws on an existing key.
@@ -250,14 +250,14 @@ namespace NorreRa.XmlParam.Firmware
             //正常終了用フラグ
             bool boolRetflg = false;
             //xml系例外エラー
-            EllerenException MyExcept = new EllerenException(STRING_MSG_P1 + (String)NorreRa.XmlParam.a.hv());
+            EllerenException MyExcept = new EllerenException(STRING_MSG_P1 + NorreRa.XmlParam.a.hv());
             // Nothing in this block reads the file; on success the only effect is that sFilePath
             // is set.
             try
             {
                 // Logs entry at level 1; the finally block logs exit at the same level, so both
                 // lines appear even on failure.
-                MyExcept.NtLogOut(1, (String)NorreRa.XmlParam.a.hw());
+                MyExcept.NtLogOut(1, NorreRa.XmlParam.a.hw());
                 sFilePath = sFileFullPath;
                 boolRetflg = true;
             }
@@ -276,7 +276,7 @@ namespace NorreRa.XmlParam.Firmware
             }
             finally
             {
-                MyExcept.NtLogOut(1, (String)NorreRa.XmlParam.a.gf());
+                MyExcept.NtLogOut(1, NorreRa.XmlParam.a.gf());
             }
             return boolRetflg;
 
