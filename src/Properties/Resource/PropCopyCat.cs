@@ -29,7 +29,7 @@ namespace NorreRa.Properties.Resource
         /// 
         private PropCopyCat()
         {
-             // Must be assigned before line 646, which copies it into sCurrentVersion.
+             // Must be assigned before sCurrentVersion, which is copied from it below.
              STRING_XML_PARM_FORMAT_VERSION  = NorreRa.XmlParam.a.hh();
              authModekey = AbComConst.INI_AUTHMODE;
              authExpirydatekey = AbComConst.INI_EXPITYDATE;
